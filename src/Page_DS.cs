@@ -1,0 +1,51 @@
+using System;
+using ATA;
+
+
+namespace SSD_Scope_Commercial
+{
+    class Page_DS
+    {
+        public int ReadDMA(IntPtr handle, UInt64 LBA, byte[] DataBuffer, UInt64 BufferSize)
+        {
+            ATAClass.TaskFile tfr = new ATAClass.TaskFile();
+            ATAClass.TaskFile tfw = new ATAClass.TaskFile();
+
+            tfr.Feature = 0;
+            tfr.Count = (byte)(BufferSize / 512);
+            tfr.Sector_Number_Register = (byte)((LBA) & 0xFF);
+            tfr.Cylinder_Low_Register = (byte)((LBA >> 8) & 0xFF);
+            tfr.Cylinder_High_Register = (byte)((LBA >> 16) & 0xFF);
+            tfr.Devic_Register = 0x40;
+            tfr.Command = 0xC8;
+            tfr.Reserved = 0x00;
+
+            bool br = ata.ATACommand(handle, ref tfr, ref tfw, (int)BufferSize, ref DataBuffer, true, true, false, false);
+            if (br == false)
+            {
+                return -1;
+            }
+            else if ((tfr.Command & 0x01) == 0x01)
+            {
+                int error = 0;
+                if ((tfr.Feature & 0x01) == 0x01) error += 1;
+                if ((tfr.Feature & 0x02) == 0x02) error += 10;
+                if ((tfr.Feature & 0x04) == 0x04) error += 100;
+                if ((tfr.Feature & 0x08) == 0x08) error += 1000;
+                if ((tfr.Feature & 0x10) == 0x10) error += 10000;
+                if ((tfr.Feature & 0x20) == 0x20) error += 100000;
+                if ((tfr.Feature & 0x40) == 0x40) error += 1000000;
+                if ((tfr.Feature & 0x80) == 0x80) error += 10000000;
+                return error;
+            }
+            else if ((tfr.Command & 0x20) == 0x20)
+            {
+                return -3;
+            }
+            return 0;
+        }
+
+       private Common_Function common = new Common_Function();
+       private ATAClass ata = new ATAClass();
+    }
+}
