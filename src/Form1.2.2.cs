@@ -312,5 +312,10 @@ namespace SSD_Scope_Commercial
             long F_Temperature = (C_Temperature * 9 / 5) + 32;
             return F_Temperature;
         }
+
+        private void Button_Health_Click(object sender, EventArgs e)
+        {
+            // TODO: left for its issue
+        }
     }
 }

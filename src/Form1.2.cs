@@ -684,5 +684,10 @@ namespace SSD_Scope_Commercial
             tabControl1.SelectedIndex = 0;
             global_var.Page = COMMANDPAGE.PAGE_DISKINFO;   // DI
         }
+
+        private void Button_Refresh_Click(object sender, EventArgs e)
+        {
+            // TODO: left for its issue
+        }
     }
 }

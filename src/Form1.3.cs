@@ -355,5 +355,40 @@ namespace SSD_Scope_Commercial
             }
         }
         #endregion ForceTRIM
+
+        private void setTRIMScheduleUI()
+        {
+            // TODO: left for its issue
+        }
+
+        private void checkBox_Schedule_CheckedChanged(object sender, EventArgs e)
+        {
+            // TODO: left for its issue
+        }
+
+        private void comboBox_TRIMScheduleDate_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            // TODO: left for its issue
+        }
+
+        private void domainUpDown_TRIMScheduleTime_SelectedItemChanged(object sender, EventArgs e)
+        {
+            // TODO: left for its issue
+        }
+
+        private void timer_TRIMSchedule_Tick(object sender, EventArgs e)
+        {
+            // TODO: left for its issue
+        }
+
+        private void BGW_TRIMSchedule_DoWork(object sender, DoWorkEventArgs e)
+        {
+            // TODO: left for its issue
+        }
+
+        private void BGW_TRIMSchedule_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            // TODO: left for its issue
+        }
     }
 }

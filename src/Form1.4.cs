@@ -1,3 +1,5 @@
+using System;
+using System.ComponentModel;
 using System.Resources;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -219,6 +221,96 @@ namespace SSD_Scope_Commercial
             LV_DI.Items["12"].SubItems.Add(sataType);
 
 
+        }
+
+        private void Button_PT_Click(object sender, EventArgs e)
+        {
+            // TODO: left for its issue
+        }
+
+        private void Button_StartTesting_Click(object sender, EventArgs e)
+        {
+            // TODO: left for its issue
+        }
+
+        private void BGW_PT_DoWork(object sender, DoWorkEventArgs e)
+        {
+            // TODO: left for its issue
+        }
+
+        private void BGW_PT_ProgressChanged(object sender, ProgressChangedEventArgs e)
+        {
+            // TODO: left for its issue
+        }
+
+        private void BGW_PT_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            // TODO: left for its issue
+        }
+
+        private void timer_PT_Tick(object sender, EventArgs e)
+        {
+            // TODO: left for its issue
+        }
+
+        private void Button_FU_Click(object sender, EventArgs e)
+        {
+            // TODO: left for its issue
+        }
+
+        private void Button_FU_Load_Click(object sender, EventArgs e)
+        {
+            // TODO: left for its issue
+        }
+
+        private void Button_FU_Start_Click(object sender, EventArgs e)
+        {
+            // TODO: left for its issue
+        }
+
+        private void Textbox_FU_Path_TextChanged(object sender, EventArgs e)
+        {
+            // TODO: left for its issue
+        }
+
+        private void BGW_FU_DoWork(object sender, DoWorkEventArgs e)
+        {
+            // TODO: left for its issue
+        }
+
+        private void BGW_FU_ProgressChanged(object sender, ProgressChangedEventArgs e)
+        {
+            // TODO: left for its issue
+        }
+
+        private void BGW_FU_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            // TODO: left for its issue
+        }
+
+        private void BGW_FU_Check_DoWork(object sender, DoWorkEventArgs e)
+        {
+            // TODO: left for its issue
+        }
+
+        private void BGW_FU_Check_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            // TODO: left for its issue
+        }
+
+        private void BGW_VersionCheck_DoWork(object sender, DoWorkEventArgs e)
+        {
+            // TODO: left for its issue
+        }
+
+        private void BGW_VersionCheck_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            // TODO: left for its issue
+        }
+
+        private void button_about_Click(object sender, EventArgs e)
+        {
+            // TODO: left for its issue
         }
     }
 }

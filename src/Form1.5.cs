@@ -859,10 +859,15 @@ namespace SSD_Scope_Commercial
             L_PBar_DS.Text = e.ProgressPercentage.ToString() + "%";
         }
 
+        private bool Scan(uint blockSize)
+        {
+            // TODO: left for its issue
+            throw new NotImplementedException();
+        }
 
-
-
-
-
+        private void BGW_DS_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            // TODO: left for its issue
+        }
     }
 }

@@ -11,6 +11,7 @@ using System.Runtime.InteropServices;
 using System.Diagnostics;
 using System.Reflection;
 using System.Resources;
+using System.Globalization;
 using Microsoft.Win32;
 using ATA;
 using WriteLog;
@@ -563,6 +564,222 @@ namespace SSD_Scope_Commercial
                 _WriteLog.WriteLog___LOG("Get_SSD---");
                 _WriteLog.WriteLog___LOG(ex.ToString());
             }
+        }
+        /// <summary>
+        /// Load the texts of the controls from the language pack
+        /// </summary>
+        private void Language_LoadString()
+        {
+            if (CultureInfo.CurrentCulture.Name != "zh-TW")
+                Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-US");
+            Button_QS.Text = Rm.GetString("quick-scan");
+            Button_FS.Text = Rm.GetString("full-scan");
+            Button_QE.Text = Rm.GetString("quick-erase");
+            Button_FE.Text = Rm.GetString("full-erase");
+            Button_StartTesting.Text = Rm.GetString("start");
+            Button_StartTRIM.Text = Rm.GetString("start");
+            Button_FU_Start.Text = Rm.GetString("start");
+            Button_Set_Trim.Text = Rm.GetString("enable");
+            checkBox_Schedule.Text = Rm.GetString("schedule-optimization");
+            L_Health_WearOut.Text = Rm.GetString("lbl-wear-out-indicator");
+        }
+
+        /// <summary>
+        /// Turn the timer of a page on or off, also from a worker thread
+        /// </summary>
+        /// <param name="mode">page number</param>
+        /// <param name="flag">enabled</param>
+        private void timer_enable(int mode, bool flag)
+        {
+            if (InvokeRequired)
+            {
+                Invoke(new TimerEnable(timer_enable), mode, flag);
+                return;
+            }
+            switch (mode)
+            {
+                case COMMANDPAGE.PAGE_Testing:
+                    timer_PT.Enabled = flag;
+                    break;
+                case COMMANDPAGE.PAGE_DEVICE_SELF_TEST:
+                    timer_DS.Enabled = flag;
+                    break;
+                case COMMANDPAGE.PAGE_SECURITY_ERASE:
+                    timer_SE.Enabled = flag;
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Another copy asks this one to show itself
+        /// </summary>
+        protected override void WndProc(ref Message m)
+        {
+            if (m.Msg == (int)WM_SHOWINSTANCE)
+            {
+                showFromTray();
+            }
+            base.WndProc(ref m);
+        }
+
+        /// <summary>
+        /// Bring the window back from the tray
+        /// </summary>
+        private void showFromTray()
+        {
+            Show();
+            WindowState = FormWindowState.Normal;
+            Activate();
+        }
+
+        #region title bar
+        private void panel_title_MouseDown(object sender, MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Left)
+            {
+                nClickX = Control.MousePosition.X;
+                nClickY = Control.MousePosition.Y;
+                nOldWndLeft = Left;
+                nOldWndTop = Top;
+            }
+        }
+
+        private void panel_title_MouseMove(object sender, MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Left)
+            {
+                Left = nOldWndLeft + Control.MousePosition.X - nClickX;
+                Top = nOldWndTop + Control.MousePosition.Y - nClickY;
+            }
+        }
+
+        private void button_close_Click(object sender, EventArgs e)
+        {
+            // keeps running in the tray for the TRIM schedule
+            Hide();
+            notifyIcon_ScopeTray.Visible = true;
+            notifyIcon_ScopeTray.ShowBalloonTip(1000);
+        }
+
+        private void button_min_Click(object sender, EventArgs e)
+        {
+            WindowState = FormWindowState.Minimized;
+        }
+
+        private void Form1_Resize(object sender, EventArgs e)
+        {
+            if (WindowState == FormWindowState.Minimized)
+            {
+                Hide();
+                notifyIcon_ScopeTray.Visible = true;
+            }
+        }
+
+        private void Form1_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            notifyIcon_ScopeTray.Visible = false;
+            Application.Exit();
+        }
+
+        private void button_close_MouseEnter(object sender, EventArgs e)
+        {
+            button_close.BackgroundImage = GUI.title_redbar_close_h;
+        }
+
+        private void button_close_MouseLeave(object sender, EventArgs e)
+        {
+            button_close.BackgroundImage = GUI.title_redbar_close;
+        }
+
+        private void button_min_MouseEnter(object sender, EventArgs e)
+        {
+            button_min.BackgroundImage = GUI.title_redbar_SMALL_h;
+        }
+
+        private void button_min_MouseLeave(object sender, EventArgs e)
+        {
+            button_min.BackgroundImage = GUI.title_redbar_SMALL;
+        }
+
+        private void button_about_MouseEnter(object sender, EventArgs e)
+        {
+            button_about.BackgroundImage = GUI.title_redbar_info_h;
+        }
+
+        private void button_about_MouseLeave(object sender, EventArgs e)
+        {
+            button_about.BackgroundImage = GUI.title_redbar_info;
+        }
+
+        private void Button_Refresh_MouseEnter(object sender, EventArgs e)
+        {
+            Button_Refresh.BackgroundImage = GUI.title_redbar_re_h;
+        }
+
+        private void Button_Refresh_MouseLeave(object sender, EventArgs e)
+        {
+            Button_Refresh.BackgroundImage = GUI.title_redbar_re;
+        }
+
+        private void Button_Refresh_MouseDown(object sender, MouseEventArgs e)
+        {
+            Button_Refresh.BackgroundImage = GUI.title_redbar_re_h;
+        }
+
+        private void Button_Refresh_MouseUp(object sender, MouseEventArgs e)
+        {
+            Button_Refresh.BackgroundImage = GUI.title_redbar_re;
+        }
+        #endregion title bar
+
+        #region tray
+        private void toolStripMenuItem_Open_Click(object sender, EventArgs e)
+        {
+            showFromTray();
+        }
+
+        private void notifyIcon_ScopeTray_MouseDoubleClick(object sender, MouseEventArgs e)
+        {
+            showFromTray();
+        }
+
+        private void toolStripMenuItem_StartWin_CheckedChanged(object sender, EventArgs e)
+        {
+            regKeyLocalMachine = Registry.LocalMachine.CreateSubKey(x64 ? str_key64WindowsRunPathString : str_keyWindowsRunPathString);
+            if (toolStripMenuItem_StartWin.Checked)
+                regKeyLocalMachine.SetValue("SSD Scope", "\"" + Application.ExecutablePath + "\"");
+            else
+                regKeyLocalMachine.DeleteValue("SSD Scope", false);
+            regKeyLocalMachine.Close();
+
+            RegistryKey myKey = Registry.CurrentUser.CreateSubKey(@"Software\Galvonia\SSD_Scope");
+            myKey.SetValue("RunAtStartup", toolStripMenuItem_StartWin.Checked ? "1" : "0");
+            myKey.Close();
+        }
+
+        private void toolStripMenuItem_Mini_Click(object sender, EventArgs e)
+        {
+            WriteLogClass _WriteLog = new WriteLogClass();
+            _WriteLog.WriteLog___LOG("Minimize on Startup " + toolStripMenuItem_Mini.Checked.ToString());
+        }
+
+        private void toolStripMenuItem_Mini_CheckedChanged(object sender, EventArgs e)
+        {
+            RegistryKey myKey = Registry.CurrentUser.CreateSubKey(@"Software\Galvonia\SSD_Scope");
+            myKey.SetValue("MinimizeOnStartup", toolStripMenuItem_Mini.Checked ? "1" : "0");
+            myKey.Close();
+        }
+
+        private void toolStripMenuItem_Exit_Click(object sender, EventArgs e)
+        {
+            notifyIcon_ScopeTray.Visible = false;
+            Application.Exit();
+        }
+        #endregion tray
+
+        private void Button_SC_Click(object sender, EventArgs e)
+        {
+            // TODO: left for its issue
         }
     }
 }

@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Management;
-using Ini;
 using Microsoft.Win32;
 
 using ATA;

@@ -7,7 +7,6 @@ using System.Resources;
 
 using System.IO;
 
-using Ini;
 using Microsoft.Win32.TaskScheduler;
 
 using ATA;
