@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.ComponentModel;
 using System.Text;
+using System.Collections.Generic;
 using Microsoft.Win32;
 using System.Data;
 using System.Xml.Linq;
@@ -261,13 +262,22 @@ namespace SSD_Scope_Commercial
 
         private void BGW_TRIM_DoWork(object sender, DoWorkEventArgs e)
         {
-            for (int volumeIndex = 0; volumeIndex < global_var.driveNTFSVolumeList.Count && global_var.TRIM_isCancel == 0; volumeIndex++)
+            TRIMVolumes(global_var.driveNTFSVolumeList, BGW_TRIM);
+        }
+
+        /// <summary>
+        /// TRIM the free clusters of the volumes (the Start button and the schedule); one run at a time
+        /// </summary>
+        private void TRIMVolumes(List<char> volumeList, BackgroundWorker worker)
+        {
+            lock (trim)
+            for (int volumeIndex = 0; volumeIndex < volumeList.Count && global_var.TRIM_isCancel == 0; volumeIndex++)
             {
-                string volumePath = @"\\.\" + global_var.driveNTFSVolumeList[volumeIndex] + @":";
+                string volumePath = @"\\.\" + volumeList[volumeIndex] + @":";
                 IntPtr volumeHandle = common.Create_Hnadle(volumePath);
                 if (volumeHandle == IntPtr.Zero) { continue; }
 
-                IntPtr volumeInfoBuffer = trim.getVolumeInfo(global_var.driveNTFSVolumeList[volumeIndex], volumeHandle);
+                IntPtr volumeInfoBuffer = trim.getVolumeInfo(volumeList[volumeIndex], volumeHandle);
                 if (volumeInfoBuffer == IntPtr.Zero) { common.closeHandle(volumeHandle); continue; }
 
                 Page_Trim.VOLUMEINFO volumeInfo = (Page_Trim.VOLUMEINFO)Marshal.PtrToStructure(volumeInfoBuffer, typeof(Page_Trim.VOLUMEINFO));
@@ -276,7 +286,7 @@ namespace SSD_Scope_Commercial
                 TRIMResult tResult = new TRIMResult();
 
                 tResult.action = TRIMACTION.TRIMBEGIN;
-                BGW_TRIM.ReportProgress(0, tResult);
+                worker.ReportProgress(0, tResult);
 
                 for (int clusterOffset = 0; clusterOffset < volumeInfo.bitmapArray.Length && global_var.TRIM_isCancel == 0; clusterOffset++)
                 {
@@ -322,9 +332,9 @@ namespace SSD_Scope_Commercial
                                 tResult.progressMaxValue = volumeInfo.bitmapArray.Length;
                                 int currentClusterPosition = (int)((startLBA - volumeInfo.startOffset) / volumeInfo.sectorPerCluster);
                                 tResult.progressVaule = currentClusterPosition;
-                                tResult.volumeCount = global_var.driveNTFSVolumeList.Count;
+                                tResult.volumeCount = volumeList.Count;
                                 tResult.currentVolumeIndex = volumeIndex + 1;
-                                BGW_TRIM.ReportProgress(0, tResult);
+                                worker.ReportProgress(0, tResult);
                             }
 
                         } while (remainSectorLength != 0 && global_var.TRIM_isCancel == 0);
@@ -337,9 +347,9 @@ namespace SSD_Scope_Commercial
                         tResult.action = TRIMACTION.TRIMPROGRESS;
                         tResult.progressMaxValue = volumeInfo.bitmapArray.Length;
                         tResult.progressVaule = endClusterPos;
-                        tResult.volumeCount = global_var.driveNTFSVolumeList.Count;
+                        tResult.volumeCount = volumeList.Count;
                         tResult.currentVolumeIndex = volumeIndex + 1;
-                        BGW_TRIM.ReportProgress(0, tResult);
+                        worker.ReportProgress(0, tResult);
                     }
                 }
 
@@ -347,10 +357,10 @@ namespace SSD_Scope_Commercial
 
                 if (global_var.TRIM_isCancel == 0)
                 {
-                    tResult.volumeCount = global_var.driveNTFSVolumeList.Count;
+                    tResult.volumeCount = volumeList.Count;
                     tResult.currentVolumeIndex = volumeIndex + 1;
                     tResult.action = TRIMACTION.TRIMRESULT;
-                    BGW_TRIM.ReportProgress(0, tResult);
+                    worker.ReportProgress(0, tResult);
                 }
             }
         }

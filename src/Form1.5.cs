@@ -861,13 +861,98 @@ namespace SSD_Scope_Commercial
 
         private bool Scan(uint blockSize)
         {
-            // TODO: left for its issue
-            throw new NotImplementedException();
+            WriteLog.WriteLogClass logClass = new WriteLog.WriteLogClass();
+            logClass.WriteLog___LOG("Scan " + global_var.phy_disk + " blockSize " + blockSize.ToString());
+            global_var.currentLBA = 0;
+            global_var.DS_Error = "";
+            IntPtr hDevice = common.Create_Hnadle(global_var.phy_disk);
+            if (hDevice == IntPtr.Zero)
+            {
+                global_var.DS_Error = global_var.phy_disk;
+                return false;
+            }
+
+            uint sectors = (blockSize == 1) ? 256u : 1u; // full scan: as many sectors as ReadDMA's Count register allows
+            byte[] buffer = new byte[sectors * 512];
+            int percent = -1;
+            for (ulong lba = 0; lba < global_var.MaxLBA && global_var.DS_Stop == false; lba += sectors * blockSize)
+            {
+                uint count = (uint)Math.Min(sectors, global_var.MaxLBA - lba);
+                ulong errorLBA = lba;
+                int ret = ds.ReadDMA(hDevice, lba, buffer, count * 512);
+                if (ret != 0 && count > 1)
+                {
+                    // find the failing sector
+                    while ((ret = ds.ReadDMA(hDevice, errorLBA, buffer, 512)) == 0 && errorLBA < lba + count - 1)
+                        errorLBA++;
+                }
+                if (ret != 0 && global_var.DS_Error == "")
+                {
+                    global_var.DS_Error = "LBA " + errorLBA.ToString() + " Error " + ret.ToString();
+                    logClass.WriteLog___LOG("Scan " + global_var.DS_Error);
+                }
+
+                global_var.currentLBA = (uint)Math.Min(lba + sectors * blockSize, global_var.MaxLBA);
+                int progress = (int)((ulong)global_var.currentLBA * 100 / global_var.MaxLBA);
+                if (progress != percent)
+                {
+                    percent = progress;
+                    BGW_DS.ReportProgress(progress);
+                }
+            }
+            common.closeHandle(hDevice);
+            return global_var.DS_Stop == false;
         }
 
         private void BGW_DS_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // TODO: left for its issue
+            timer_DS.Enabled = false;
+            sec = 0;
+            min = 0;
+            hour = 0;
+            Button_QS.Text = Rm.GetString("quick-scan");
+            Button_FS.Text = Rm.GetString("full-scan");
+            Button_QS.BackgroundImage = GUI.button_NO;
+            Button_FS.BackgroundImage = GUI.button_NO;
+            Button_QS.ForeColor = Color.White;
+            Button_FS.ForeColor = Color.White;
+            Button_QS.Enabled = true;
+            Button_FS.Enabled = true;
+            Button_DI.Enabled = true;
+            Button_SI.Enabled = true;
+            Button_PT.Enabled = true;
+            Button_DS.Enabled = true;
+            Button_SE.Enabled = true;
+            Button_FU.Enabled = true;
+            Button_Trim.Enabled = true;
+            Button_SC.Enabled = true;
+            Button_Health.Enabled = true;
+            button_menu9.Enabled = true;
+            Button_Refresh.Enabled = true;
+            Button_Refresh.BackgroundImage = GUI.title_redbar_re;
+            button_about.Enabled = true;
+            for (int i = 0; i < SSD_Button.Length; i++)
+            {
+                SSD_Button[i].Enabled = true;
+            }
+            L_DS_Count.Text = Rm.GetString("lbl-item-scanned") + " " + (global_var.currentLBA).ToString() + " / " + (global_var.MaxLBA).ToString();
+
+            if (global_var.DS_Stop == false)
+            {
+                if (global_var.DS_Error == "")
+                {
+                    L_DS_Result.Text = Rm.GetString("pass");
+                    L_DS_Result.ForeColor = Color.Blue;
+                }
+                else
+                {
+                    L_DS_Result.Text = Rm.GetString("fail") + " (" + global_var.DS_Error + ")";
+                    L_DS_Result.ForeColor = Color.Red;
+                }
+                L_DS_Result.Location = new Point(L_PBar_DS.Location.X + L_PBar_DS.Size.Width + 5, L_DS_Result.Location.Y);
+                L_DS_Result.Visible = true;
+            }
+            setButtonUIInSCSI();
         }
     }
 }

@@ -16,7 +16,7 @@ namespace SSD_Scope_Commercial
             tfr.Sector_Number_Register = (byte)((LBA) & 0xFF);
             tfr.Cylinder_Low_Register = (byte)((LBA >> 8) & 0xFF);
             tfr.Cylinder_High_Register = (byte)((LBA >> 16) & 0xFF);
-            tfr.Devic_Register = 0x40;
+            tfr.Devic_Register = (byte)(0x40 | ((LBA >> 24) & 0x0F));
             tfr.Command = 0xC8;
             tfr.Reserved = 0x00;
 
