@@ -366,39 +366,122 @@ namespace SSD_Scope_Commercial
         }
         #endregion ForceTRIM
 
+        private DateTime lastScheduleTRIM;
+
+        /// <summary>
+        /// Load the schedule (weekday, time, on/off) from the registry; each control saves only its own value
+        /// </summary>
         private void setTRIMScheduleUI()
         {
-            // TODO: left for its issue
+            object date = common.getRegistryValue("TRIMScheduleDate");
+            object time = common.getRegistryValue("TRIMScheduleTime");
+            object schedule = common.getRegistryValue("TRIMSchedule");
+
+            if (date != null)
+                comboBox_TRIMScheduleDate.SelectedIndex = Convert.ToInt32(date);
+            if (time != null)
+                domainUpDown_TRIMScheduleTime.SelectedIndex = domainUpDown_TRIMScheduleTime.Items.IndexOf(time.ToString());
+            checkBox_Schedule.Checked = (schedule != null && schedule.ToString() == "1");
+            BGW_TRIMSchedule.WorkerReportsProgress = true;
         }
 
         private void checkBox_Schedule_CheckedChanged(object sender, EventArgs e)
         {
-            // TODO: left for its issue
+            timer_TRIMSchedule.Enabled = checkBox_Schedule.Checked;
+
+            RegistryKey myKey = Registry.CurrentUser.CreateSubKey(@"Software\Galvonia\SSD_Scope");
+            myKey.SetValue("TRIMSchedule", checkBox_Schedule.Checked ? "1" : "0");
+            myKey.Close();
         }
 
         private void comboBox_TRIMScheduleDate_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // TODO: left for its issue
+            RegistryKey myKey = Registry.CurrentUser.CreateSubKey(@"Software\Galvonia\SSD_Scope");
+            myKey.SetValue("TRIMScheduleDate", comboBox_TRIMScheduleDate.SelectedIndex.ToString());
+            myKey.Close();
         }
 
         private void domainUpDown_TRIMScheduleTime_SelectedItemChanged(object sender, EventArgs e)
         {
-            // TODO: left for its issue
+            RegistryKey myKey = Registry.CurrentUser.CreateSubKey(@"Software\Galvonia\SSD_Scope");
+            myKey.SetValue("TRIMScheduleTime", domainUpDown_TRIMScheduleTime.Text);
+            myKey.Close();
         }
 
+        /// <summary>
+        /// On the chosen weekday, within the half hour from the chosen time, run the scheduled optimization once
+        /// </summary>
         private void timer_TRIMSchedule_Tick(object sender, EventArgs e)
         {
-            // TODO: left for its issue
+            DateTime now = DateTime.Now;
+            TimeSpan time;
+            if (comboBox_TRIMScheduleDate.SelectedIndex != (int)now.DayOfWeek || !TimeSpan.TryParse(domainUpDown_TRIMScheduleTime.Text, out time))
+                return;
+
+            DateTime scheduleTime = now.Date + time;
+            if (now < scheduleTime || now >= scheduleTime.AddMinutes(30) || scheduleTime == lastScheduleTRIM || BGW_TRIM.IsBusy || BGW_TRIMSchedule.IsBusy)
+                return;
+
+            lastScheduleTRIM = scheduleTime;
+            WriteLog.WriteLogClass logClass = new WriteLog.WriteLogClass();
+            logClass.WriteLog___LOG("Schedule TRIM " + scheduleTime.ToString());
+            global_var.TRIM_isCancel = 0;
+            BGW_TRIMSchedule.RunWorkerAsync();
         }
 
+        /// <summary>
+        /// The Start button's clean-up on the NTFS volumes of every SM2246/TS6500 drive on an ATA protocol
+        /// </summary>
         private void BGW_TRIMSchedule_DoWork(object sender, DoWorkEventArgs e)
         {
-            // TODO: left for its issue
+            List<char> volumeList = new List<char>();
+
+            for (int i = 0; i < global_var.disk_list.Length; i++)
+            {
+                int dType = 0;
+                global_var.driveMapping.TryGetValue(global_var.disk_list[i], out dType);
+                if (dType != 0 && dType != 1)
+                    continue;
+
+                string phy_disk = global_var.disk_list[i].Substring(0, common.Find_Index(global_var.disk_list[i], "-"));
+                IntPtr hDevice = common.Create_Hnadle(phy_disk);
+                if (hDevice == IntPtr.Zero)
+                    continue;
+
+                byte[] buf_smart = new byte[512];
+                if (dType == 0)
+                    ata.ATA_SMART(hDevice, ref buf_smart);
+                else
+                    ata.ATASMARTUsingDFP(hDevice, ref buf_smart);
+                common.closeHandle(hDevice);
+
+                string str_controller = Encoding.ASCII.GetString(buf_smart, 400, 10);
+                if (common.Find_Substring(str_controller, "SM2246") || common.Find_Substring(str_controller, "TS6500"))
+                    volumeList.AddRange(trim.getNTFSVolume(phy_disk));
+            }
+
+            TRIMVolumes(volumeList, BGW_TRIMSchedule);
+            e.Result = volumeList.Count;
         }
 
         private void BGW_TRIMSchedule_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // TODO: left for its issue
+            string result;
+            if (e.Error != null)
+            {
+                WriteLog.WriteLogClass logClass = new WriteLog.WriteLogClass();
+                logClass.WriteLog___LOG("BGW_TRIMSchedule---");
+                logClass.WriteLog___LOG(e.Error.ToString());
+                result = Rm.GetString("fail");
+            }
+            else if ((int)e.Result == 0)
+                result = Rm.GetString("lbl-only-for-ntfs");
+            else if (global_var.TRIM_isCancel == 0)
+                result = Rm.GetString("complete");
+            else
+                result = Rm.GetString("cancel");
+
+            label_ScheduleTRIMResult.Text = Rm.GetString("lbl-last-schedule-optimization") + " " + lastScheduleTRIM.ToString("yyyy/MM/dd HH:mm") + " " + result;
         }
     }
 }

@@ -420,6 +420,9 @@ namespace SSD_Scope_Commercial
         [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "RegisterWindowMessage", SetLastError = true, CharSet = CharSet.Auto)]
         static extern uint RegisterWindowMessage(string lpString);
 
+        [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "FindWindowA", CharSet = CharSet.Ansi)]
+        static extern IntPtr FindWindow(string lpClassName, string lpWindowName);
+
         [DllImport("Kernel32.dll", EntryPoint = "GetSystemWow64Directory")]
         public static extern int GetSystemWow64Directory(
         [In, Out] char[] lpBuffer,
@@ -747,7 +750,7 @@ namespace SSD_Scope_Commercial
         {
             regKeyLocalMachine = Registry.LocalMachine.CreateSubKey(x64 ? str_key64WindowsRunPathString : str_keyWindowsRunPathString);
             if (toolStripMenuItem_StartWin.Checked)
-                regKeyLocalMachine.SetValue("SSD Scope", "\"" + Application.ExecutablePath + "\"");
+                regKeyLocalMachine.SetValue("SSD Scope", "\"" + Assembly.GetExecutingAssembly().Location + "\"");
             else
                 regKeyLocalMachine.DeleteValue("SSD Scope", false);
             regKeyLocalMachine.Close();
@@ -777,9 +780,54 @@ namespace SSD_Scope_Commercial
         }
         #endregion tray
 
+        /// <summary>
+        /// System Clone: starts the clone tool and shows its window in panel_Clone
+        /// </summary>
         private void Button_SC_Click(object sender, EventArgs e)
         {
-            // TODO: left for its issue
+            for (int menu_index = 0; menu_index < menu_btn.Count; menu_index++)
+            {
+                if (menu_index == 8)
+                {
+                    menu_btn[menu_index].Image = GUI.highlight_button_34;
+                    menu_btn[menu_index].ForeColor = Color.Black;
+                }
+                else
+                {
+                    menu_btn[menu_index].Image = image_btn[menu_index];
+                    menu_btn[menu_index].ForeColor = Color.White;
+                }
+            }
+            panel_title.Select();
+
+            Panel_Index.Visible = false;
+            panel_banner.Visible = false;
+            panel_Clone.Visible = true;
+            Application.DoEvents();
+            if (appWin != IntPtr.Zero)
+            {
+                return;
+            }
+
+            p_sc = new Process();
+            p_sc.StartInfo.FileName = PathIO.Combine(PathIO.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "SystemClone.exe");
+            p_sc.Start();
+            // wait for the clone tool's window
+            for (int count = 0; count < 100 && appWin == IntPtr.Zero; count++)
+            {
+                Thread.Sleep(100);
+                p_sc.Refresh();
+                appWin = p_sc.MainWindowHandle;
+                if (appWin == IntPtr.Zero)
+                    appWin = FindWindow(null, "System Clone");
+            }
+            if (appWin == IntPtr.Zero)
+            {
+                return;
+            }
+            SetParent(appWin, panel_Clone.Handle);
+            SetWindowLong(appWin, GWL_STYLE, WS_VISIBLE);
+            MoveWindow(appWin, 0, 0, panel_Clone.Width, panel_Clone.Height, true);
         }
     }
 }
