@@ -315,7 +315,81 @@ namespace SSD_Scope_Commercial
 
         private void Button_Health_Click(object sender, EventArgs e)
         {
-            // TODO: left for its issue
+            if (find_dev == false)
+            {
+                NotFoundDevice();
+                goto quick;
+            }
+
+            if (appWin != IntPtr.Zero)
+            {
+                PostMessage(appWin, WM_CLOSE, 0, 0);
+                Thread.Sleep(500);
+                appWin = IntPtr.Zero;
+            }
+
+            for (int menu_index = 0; menu_index < menu_btn.Count; menu_index++)
+            {
+                if (menu_index == 7)
+                {
+                    menu_btn[menu_index].Image = GUI.highlight_button_34;
+                    menu_btn[menu_index].ForeColor = Color.Black;
+                }
+                else
+                {
+                    menu_btn[menu_index].Image = image_btn[menu_index];
+                    menu_btn[menu_index].ForeColor = Color.White;
+                }
+            }
+
+            panel_title.Select();
+            setButtonUIInSCSI();
+
+            if (Panel_Index.Visible == true)
+            {
+                Panel_Index.Visible = false;
+                tabControl1.Visible = true;
+            }
+
+            panel_banner.Visible = true;
+            Panel_SSD.Visible = true;
+            tabControl1.Visible = true;
+            panel_Clone.Visible = false;
+            Application.DoEvents();
+
+            Button_Refresh.Enabled = true;
+            Button_Refresh.BackgroundImage = GUI.title_redbar_re;
+
+            byte[] smart_buf_temp = new byte[512];
+
+            Page_SE.MemSet(smart_buf_temp, 0, 512);
+            Page_SE.memcpy(smart_buf_temp, global_var.buf_smart, 512);
+
+            // remaining life in percent, -1 when Page_SI does not know the controller
+            int wear_out = si.Get_WearOut(global_var.str_controller, global_var.str_FW, global_var.str_model, smart_buf_temp);
+
+            L_Health_WearOut.Font = new Font("Calibri", 11.25f / DPIRatio, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            L_Health_WearOut.Visible = true;
+            if (wear_out < 0)
+            {
+                L_Health_WearOut.Text = Rm.GetString("lbl-device-not-support-scan");
+                PBar_Health.Visible = false;
+                L_PBar_Health.Visible = false;
+            }
+            else
+            {
+                L_Health_WearOut.Text = Rm.GetString("lbl-wear-out-indicator");
+                PBar_Health.Value = wear_out;
+                PBar_Health.Visible = true;
+                L_PBar_Health.Font = new Font("Calibri", 11.25f / DPIRatio, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+                L_PBar_Health.Text = wear_out.ToString() + "%";
+                L_PBar_Health.Visible = true;
+            }
+
+            tabControl1.SelectedIndex = 7;
+            global_var.Page = COMMANDPAGE.PAGE_SMARTNOTICE;
+
+        quick: return;
         }
     }
 }

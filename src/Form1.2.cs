@@ -373,6 +373,8 @@ namespace SSD_Scope_Commercial
 
                 x_label += 100;
             }
+            // the labels' second line lies over tabControl1's tab strip, which its Region cuts away on Windows only
+            Panel_SSD.BringToFront();
         }
         private void SelSSD_Click(object sender, EventArgs e)
         {
@@ -687,7 +689,67 @@ namespace SSD_Scope_Commercial
 
         private void Button_Refresh_Click(object sender, EventArgs e)
         {
-            // TODO: left for its issue
+            WriteLog.WriteLogClass logClass = new WriteLog.WriteLogClass();
+            logClass.WriteLog___LOG("Button_Refresh_Click 00");
+            sel_index = 0;
+            Get_SSD();
+            logClass.WriteLog___LOG("Button_Refresh_Click 01 Get_SSD");
+            //Checking system exist SSD or not
+            if (find_dev == true)
+            {
+                Disk_init();
+            }
+            else
+            {
+                Button_DI.Enabled = false;
+                Button_SI.Enabled = false;
+                Button_PT.Enabled = false;
+                Button_DS.Enabled = false;
+                Button_SE.Enabled = false;
+                Button_FU.Enabled = false;
+                Button_Trim.Enabled = false;
+                Button_Health.Enabled = false;
+                Button_SC.Enabled = true;
+                // the drive buttons of before are gone
+                Panel_Index.Visible = true;
+                panel_banner.Visible = false;
+                NotFoundDevice();
+                return;
+            }
+
+            switch (global_var.Page)
+            {
+                case COMMANDPAGE.PAGE_DISKINFO:
+                    Button_DI_Click(sender, e);
+                    return;
+                case COMMANDPAGE.PAGE_SMARTINFO:
+                    Button_SI_Click(sender, e);
+                    return;
+                case COMMANDPAGE.PAGE_Testing:
+                    Button_PT_Click(sender, e);
+                    return;
+                case COMMANDPAGE.PAGE_DEVICE_SELF_TEST:
+                    Button_DS_Click(sender, e);
+                    return;
+                case COMMANDPAGE.PAGE_SECURITY_ERASE:
+                    Button_SE_Click(sender, e);
+                    return;
+                case COMMANDPAGE.PAGE_FWUPDATE:
+                    Button_FU_Click(sender, e);
+                    return;
+                case COMMANDPAGE.PAGE_TRIM:
+                    Button_Trim_Click(sender, e);
+                    return;
+                case COMMANDPAGE.PAGE_SMARTNOTICE:
+                    Button_Health_Click(sender, e);
+                    return;
+                default:
+                    // index
+                    break;
+            }
+            // index
+            Panel_Index.Visible = true;
+            panel_banner.Visible = false;
         }
     }
 }

@@ -295,7 +295,7 @@ namespace SSD_Scope_Commercial
                     int endClusterPos = nextClusterPos - 1;
 
                     ulong startLBA = ((ulong)startClusterPos * volumeInfo.sectorPerCluster) + volumeInfo.startOffset;
-                    long remainSectorLength = (endClusterPos - startClusterPos) * volumeInfo.sectorPerCluster + 8;
+                    long remainSectorLength = (endClusterPos - startClusterPos) * volumeInfo.sectorPerCluster + volumeInfo.sectorPerCluster;
 
                     if (startClusterPos != volumeInfo.bitmapArray.Length)
                     {
@@ -382,7 +382,7 @@ namespace SSD_Scope_Commercial
             if (time != null)
                 domainUpDown_TRIMScheduleTime.SelectedIndex = domainUpDown_TRIMScheduleTime.Items.IndexOf(time.ToString());
             checkBox_Schedule.Checked = (schedule != null && schedule.ToString() == "1");
-            BGW_TRIMSchedule.WorkerReportsProgress = true;
+            BGW_TRIMSchedule.WorkerReportsProgress = true;    // TRIMVolumes reports through it
         }
 
         private void checkBox_Schedule_CheckedChanged(object sender, EventArgs e)

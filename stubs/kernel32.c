@@ -1,5 +1,5 @@
 /* Stand-in for Windows' kernel32.dll and the drives behind it (SATA, SCSI/SAT and USB disks and their volumes).
- * Built as libkernel32.so / libKernel32.so; Mono loads it for DllImport("kernel32.dll") / ("Kernel32.dll").
+ * Built as libkernel32.so; Mono loads it for DllImport("kernel32.dll") / ("Kernel32.dll") through stubs/mono.config.
  * Everything is computed from the host description (env SSDSCOPE_HOST, default host.txt beside this library),
  * re-read whenever the file changes; per-drive runtime state (security word, passwords) survives re-reads.
  * What is done to a drive (erase, security command, TRIM range) is appended to the log (env SSDSCOPE_LOG,

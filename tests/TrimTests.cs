@@ -16,15 +16,18 @@ namespace SSD_Scope.Tests
     public class TrimTests
     {
         private const string Sm2246 = "bus ata\nmodel Galvonia SSD370S\nserial B4060000000{0}\nfirmware O1231A\nsectors 1000000000\ncontroller {1}\n";
-        // C: on drive 0: free runs 128-511, 768-1899 and 2000-19999 (144000 sectors: three ranges); E: on drive 1 is FAT32
+        // drive 0: C: free runs 128-511, 768-1899 and 2000-19999 (144000 sectors: three ranges), F: 1 sector per cluster,
+        // free 10-49; E: on drive 1 is FAT32
         private static readonly string Drives =
             "drive 0\n" + string.Format(Sm2246, 1, "SM2246") + "drive 1\n" + string.Format(Sm2246, 2, "SM2246") +
             "volume C\ndrive 0\nfs NTFS\nstart 2048\nspc 8\nclusters 20000\nused 0-127 512-767 1900-1999\n" +
+            "volume F\ndrive 0\nfs NTFS\nstart 100000\nspc 1\nclusters 100\nused 0-9 50-99\n" +
             "volume E\ndrive 1\nfs FAT32\nstart 2048\nspc 8\nclusters 20000\nused 0-99\n";
         private static readonly string[] FreeRuns =
         {
             "TRIM drive 0 lba 3072 count 3072", "TRIM drive 0 lba 8192 count 9056",
-            "TRIM drive 0 lba 18048 count 65535", "TRIM drive 0 lba 83583 count 65535", "TRIM drive 0 lba 149118 count 12930"
+            "TRIM drive 0 lba 18048 count 65535", "TRIM drive 0 lba 83583 count 65535", "TRIM drive 0 lba 149118 count 12930",
+            "TRIM drive 0 lba 100010 count 40"
         };
 
         private static string Rm(string key)
