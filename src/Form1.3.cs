@@ -376,6 +376,10 @@ namespace SSD_Scope_Commercial
             object date = common.getRegistryValue("TRIMScheduleDate");
             object time = common.getRegistryValue("TRIMScheduleTime");
             object schedule = common.getRegistryValue("TRIMSchedule");
+            object last = common.getRegistryValue("TRIMScheduleLast");
+
+            if (last != null)
+                lastScheduleTRIM = new DateTime(Convert.ToInt64(last));
 
             if (date != null)
                 comboBox_TRIMScheduleDate.SelectedIndex = Convert.ToInt32(date);
@@ -423,6 +427,9 @@ namespace SSD_Scope_Commercial
                 return;
 
             lastScheduleTRIM = scheduleTime;
+            RegistryKey myKey = Registry.CurrentUser.CreateSubKey(@"Software\Galvonia\SSD_Scope");
+            myKey.SetValue("TRIMScheduleLast", scheduleTime.Ticks.ToString());
+            myKey.Close();
             WriteLog.WriteLogClass logClass = new WriteLog.WriteLogClass();
             logClass.WriteLog___LOG("Schedule TRIM " + scheduleTime.ToString());
             global_var.TRIM_isCancel = 0;

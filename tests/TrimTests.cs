@@ -132,11 +132,14 @@ namespace SSD_Scope.Tests
 
             Form1 restarted = new Form1();
             bool kept = Ui.Get<System.Windows.Forms.Timer>(restarted, "timer_TRIMSchedule").Enabled;
+            Ui.Call(restarted, "timer_TRIMSchedule_Tick", null, EventArgs.Empty);
+            bool ranAgain = Ui.Get<BackgroundWorker>(restarted, "BGW_TRIMSchedule").IsBusy;
             Ui.Get<CheckBox>(restarted, "checkBox_Schedule").Checked = false;
             Ui.Get<CheckBox>(form, "checkBox_Schedule").Checked = false;
             form.Hide();
             restarted.Hide();
             Assert.True(kept);
+            Assert.False(ranAgain);
             Assert.Equal((int)now.DayOfWeek, Ui.Get<ComboBox>(restarted, "comboBox_TRIMScheduleDate").SelectedIndex);
             Assert.Equal(now.AddMinutes(-(now.Minute % 30)).ToString("HH:mm"), Text(restarted, "domainUpDown_TRIMScheduleTime"));
         }
