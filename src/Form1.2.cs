@@ -717,39 +717,9 @@ namespace SSD_Scope_Commercial
                 return;
             }
 
-            switch (global_var.Page)
-            {
-                case COMMANDPAGE.PAGE_DISKINFO:
-                    Button_DI_Click(sender, e);
-                    return;
-                case COMMANDPAGE.PAGE_SMARTINFO:
-                    Button_SI_Click(sender, e);
-                    return;
-                case COMMANDPAGE.PAGE_Testing:
-                    Button_PT_Click(sender, e);
-                    return;
-                case COMMANDPAGE.PAGE_DEVICE_SELF_TEST:
-                    Button_DS_Click(sender, e);
-                    return;
-                case COMMANDPAGE.PAGE_SECURITY_ERASE:
-                    Button_SE_Click(sender, e);
-                    return;
-                case COMMANDPAGE.PAGE_FWUPDATE:
-                    Button_FU_Click(sender, e);
-                    return;
-                case COMMANDPAGE.PAGE_TRIM:
-                    Button_Trim_Click(sender, e);
-                    return;
-                case COMMANDPAGE.PAGE_SMARTNOTICE:
-                    Button_Health_Click(sender, e);
-                    return;
-                default:
-                    // index
-                    break;
-            }
-            // index
-            Panel_Index.Visible = true;
-            panel_banner.Visible = false;
+            // reopen the current page on the first drive, as selecting it does
+            global_var.phy_disk = "";
+            SelSSD_Click(SSD_Button[0], e);
         }
     }
 }
