@@ -717,9 +717,14 @@ namespace SSD_Scope_Commercial
                 return;
             }
 
-            // reopen the current page on the first drive, as selecting it does
-            global_var.phy_disk = "";
-            SelSSD_Click(SSD_Button[0], e);
+            // reopen the current page as its own menu button does
+            if (global_var.Page >= COMMANDPAGE.PAGE_DISKINFO)
+            {
+                menu_btn[global_var.Page].PerformClick();
+                return;
+            }
+            Panel_Index.Visible = true;
+            panel_banner.Visible = false;
         }
     }
 }

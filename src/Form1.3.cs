@@ -367,6 +367,7 @@ namespace SSD_Scope_Commercial
         #endregion ForceTRIM
 
         private DateTime lastScheduleTRIM;
+        private DateTime lastScheduleTick;
 
         /// <summary>
         /// Load the schedule (weekday, time, on/off) from the registry; each control saves only its own value
@@ -392,6 +393,7 @@ namespace SSD_Scope_Commercial
         private void checkBox_Schedule_CheckedChanged(object sender, EventArgs e)
         {
             timer_TRIMSchedule.Enabled = checkBox_Schedule.Checked;
+            lastScheduleTick = DateTime.Now;
 
             RegistryKey myKey = Registry.CurrentUser.CreateSubKey(@"Software\Galvonia\SSD_Scope");
             myKey.SetValue("TRIMSchedule", checkBox_Schedule.Checked ? "1" : "0");
@@ -413,17 +415,21 @@ namespace SSD_Scope_Commercial
         }
 
         /// <summary>
-        /// On the chosen weekday, within the half hour from the chosen time, run the scheduled optimization once
+        /// On the chosen weekday, when the clock passes the chosen time, run the scheduled optimization once
         /// </summary>
         private void timer_TRIMSchedule_Tick(object sender, EventArgs e)
         {
             DateTime now = DateTime.Now;
+            DateTime previous = lastScheduleTick;
             TimeSpan time;
+            if (BGW_TRIM.IsBusy || BGW_TRIMSchedule.IsBusy)
+                return;
+            lastScheduleTick = now;
             if (comboBox_TRIMScheduleDate.SelectedIndex != (int)now.DayOfWeek || !TimeSpan.TryParse(domainUpDown_TRIMScheduleTime.Text, out time))
                 return;
 
             DateTime scheduleTime = now.Date + time;
-            if (now < scheduleTime || now >= scheduleTime.AddMinutes(30) || scheduleTime == lastScheduleTRIM || BGW_TRIM.IsBusy || BGW_TRIMSchedule.IsBusy)
+            if (previous >= scheduleTime || now < scheduleTime || scheduleTime == lastScheduleTRIM)
                 return;
 
             lastScheduleTRIM = scheduleTime;

@@ -619,7 +619,7 @@ namespace SSD_Scope_Commercial
 
         private void BGW_FU_DoWork(object sender, DoWorkEventArgs e)
         {
-            fu.Download();
+            fu.Download(BGW_FU);
         }
 
         private void BGW_FU_ProgressChanged(object sender, ProgressChangedEventArgs e)
@@ -663,8 +663,6 @@ namespace SSD_Scope_Commercial
                 return;
             }
 
-            PBar_FU.Value = 100;
-            L_PBar_FU.Text = "100%";
             L_FU_Alert.Text = Rm.GetString("msg-firmware-download-complete") + " " + global_var.FW_Save_Path + global_var.FU_DL_URL.Substring(global_var.FU_DL_URL.LastIndexOf('/') + 1);
             L_FU_Alert.Visible = true;
         }

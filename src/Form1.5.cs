@@ -570,7 +570,7 @@ namespace SSD_Scope_Commercial
         {
             int ph_num = -1;
             string model = global_var.str_model;
-            string test = global_var.phy_disk.Substring(global_var.phy_disk.Length - 1, 1);
+            string test = global_var.phy_disk.Substring(@"\\.\physicaldrive".Length);
             ph_num = Convert.ToInt16(test);
             string message;
 
@@ -868,7 +868,7 @@ namespace SSD_Scope_Commercial
             IntPtr hDevice = common.Create_Hnadle(global_var.phy_disk);
             if (hDevice == IntPtr.Zero)
             {
-                global_var.DS_Error = global_var.phy_disk;
+                global_var.DS_Error = "Cannot open " + global_var.phy_disk;
                 return false;
             }
 

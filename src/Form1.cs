@@ -35,7 +35,7 @@ namespace SSD_Scope_Commercial
         uint MSG_SC = RegisterWindowMessage("IPC_MESSAGE");
         string Version = "";
 
-        uint WM_SHOWINSTANCE = RegisterWindowMessage("WM_SHOWINSTANCE");
+        static uint WM_SHOWINSTANCE = RegisterWindowMessage("WM_SHOWINSTANCE");
         string str_keyWindowsRunPathString = @"Software\Microsoft\Windows\CurrentVersion\Run";
         string str_key64WindowsRunPathString = @"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\Run";
 
@@ -432,10 +432,9 @@ namespace SSD_Scope_Commercial
         /// Broadcast the show-instance message to other running instances
         /// </summary>
         /// <param name="handle"></param>
-        public void postShowInstanceMsg(IntPtr handle)
+        public static void postShowInstanceMsg(IntPtr handle)
         {
             PostMessage((IntPtr)HWND_BROADCAST, WM_SHOWINSTANCE, 0, 0);
-            notifyIcon_ScopeTray.Visible = false; // fix the application doesn't close when it's duplicated
 
         }
         Process p_sc = new Process();

@@ -10,6 +10,8 @@ namespace SSD_Scope_Commercial
         {
             ATAClass.TaskFile tfr = new ATAClass.TaskFile();
             ATAClass.TaskFile tfw = new ATAClass.TaskFile();
+            // past the 28-bit range: READ DMA EXT, the high-order bytes in the previous task file
+            bool ext48 = LBA + BufferSize / 512 > 0x0FFFFFFF;
 
             tfr.Feature = 0;
             tfr.Count = (byte)(BufferSize / 512);
@@ -19,8 +21,17 @@ namespace SSD_Scope_Commercial
             tfr.Devic_Register = (byte)(0x40 | ((LBA >> 24) & 0x0F));
             tfr.Command = 0xC8;
             tfr.Reserved = 0x00;
+            if (ext48)
+            {
+                tfw.Count = (byte)((BufferSize / 512) >> 8);
+                tfw.Sector_Number_Register = (byte)((LBA >> 24) & 0xFF);
+                tfw.Cylinder_Low_Register = (byte)((LBA >> 32) & 0xFF);
+                tfw.Cylinder_High_Register = (byte)((LBA >> 40) & 0xFF);
+                tfr.Devic_Register = 0x40;
+                tfr.Command = 0x25;
+            }
 
-            bool br = ata.ATACommand(handle, ref tfr, ref tfw, (int)BufferSize, ref DataBuffer, true, true, false, false);
+            bool br = ata.ATACommand(handle, ref tfr, ref tfw, (int)BufferSize, ref DataBuffer, true, true, ext48, false);
             if (br == false)
             {
                 return -1;

@@ -6,6 +6,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Reflection;
 using System.Resources;
+using System.ComponentModel;
 
 namespace SSD_Scope_Commercial
 {
@@ -41,7 +42,7 @@ namespace SSD_Scope_Commercial
         }
 
 
-        public void Download()
+        public void Download(BackgroundWorker worker)
         {
         
             Common_Function common = new Common_Function();
@@ -90,6 +91,8 @@ namespace SSD_Scope_Commercial
                 {
                     fs.Write(buffer, 0, bytesRead);
                     fileSizeDownloaded += bytesRead;
+                    if (fileSize > 0)
+                        worker.ReportProgress((int)(fileSizeDownloaded * 100 / fileSize));
                 }
             }
             while (bytesRead > 0);

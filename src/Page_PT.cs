@@ -54,7 +54,7 @@ namespace SSD_Scope_Commercial
         {
             string driveLetter = "";
             Int32 get_phy_num =-1;
-            string enter_phy_num = phy_disk.Substring(phy_disk.Length - 1, 1);
+            string enter_phy_num = phy_disk.Substring(@"\\.\physicaldrive".Length);
             get_phy_num  = Convert.ToInt16(enter_phy_num);
             testFilePath = "";
 

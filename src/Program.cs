@@ -27,8 +27,7 @@ namespace SSD_Scope_Commercial
             catch (IOException)
             {
                 _WriteLog.WriteLog___LOG("Program: another copy is running");
-                Form1 running = new Form1(null);
-                running.postShowInstanceMsg(running.Handle);
+                Form1.postShowInstanceMsg(IntPtr.Zero);
                 return;
             }
 

@@ -4,8 +4,7 @@
  * re-read whenever the file changes; per-drive runtime state (security word, passwords) survives re-reads.
  * What is done to a drive (erase, security command, TRIM range) is appended to the log (env SSDSCOPE_LOG,
  * default stubs.log beside the host file). Structure layouts are Windows' own for this machine's pointer size.
- * Errors: the Windows error code goes to errno (Mono's SetLastError=true reads errno); success sets errno 0.
- * Both library names may be separate copies: the non-canonical one forwards every call to libkernel32.so. */
+ * Errors: the Windows error code goes to errno (Mono's SetLastError=true reads errno); success sets errno 0. */
 #define _GNU_SOURCE
 #include <ctype.h>
 #include <dlfcn.h>
@@ -93,7 +92,6 @@ static char hostpath[4096], logpath[4096];
 static struct stat hst;
 static int loaded;
 static __thread int t_err;
-static void *peer;               /* the canonical libkernel32.so when this is another copy */
 
 static void init(void)
 {
@@ -103,13 +101,6 @@ static void init(void)
         snprintf(self, sizeof self, "%s", di.dli_fname);
     snprintf(dir, sizeof dir, "%s", self);
     dn = dirname(dir);
-    if (strcmp(basename(self), "libkernel32.so")) {
-        char p[4200];
-        snprintf(p, sizeof p, "%s/libkernel32.so", dn);
-        void *h = dlopen(p, RTLD_NOW | RTLD_LOCAL), *f = h ? dlsym(h, "CloseHandle") : NULL;
-        Dl_info pi;
-        if (f && dladdr(f, &pi) && pi.dli_fbase != di.dli_fbase) peer = h;
-    }
     if ((e = getenv("SSDSCOPE_HOST")) && *e) snprintf(hostpath, sizeof hostpath, "%s", e);
     else snprintf(hostpath, sizeof hostpath, "%s/host.txt", dn);
     if ((e = getenv("SSDSCOPE_LOG")) && *e) snprintf(logpath, sizeof logpath, "%s", e);
@@ -118,10 +109,6 @@ static void init(void)
         snprintf(logpath, sizeof logpath, "%.4000s/stubs.log", dirname(self));
     }
 }
-
-/* forward to the canonical copy when there is one */
-#define FWD(f, ...) do { pthread_once(&once, init); \
-        if (peer) return ((__typeof__(&f))dlsym(peer, #f))(__VA_ARGS__); } while (0)
 
 static void logline(const char *fmt, ...)
 {
@@ -237,7 +224,7 @@ static void load(void)
     loaded = 1;
 }
 
-static void enter(void) { pthread_mutex_lock(&mu); t_err = 0; load(); }
+static void enter(void) { pthread_once(&once, init); pthread_mutex_lock(&mu); t_err = 0; load(); }
 static long leave(long r) { pthread_mutex_unlock(&mu); errno = t_err; return r; }
 static long fail(int e) { t_err = e; return 0; }
 
@@ -305,7 +292,7 @@ static int security(drive_t *d, int n, uint8_t cmd, const uint8_t *b, int prep)
     const uint8_t *pw = b ? b + 2 : NULL;
     int match = pw && (master ? !memcmp(pw, d->mpw, 32) && (!(s & 0x100) || cmd == 0xF4)
                               : (s & 2) && !memcmp(pw, d->upw, 32));
-    if (!(s & 1) || (!b && cmd != 0xF3 && cmd != 0xF5) || ((s & 8) && cmd != 0xF5)) er = 4;
+    if (!(s & 1) || (!b && cmd != 0xF3) || (s & 8)) er = 4;
     else switch (cmd) {
     case 0xF1:                                               /* SET PASSWORD */
         if (s & 4) er = 4;
@@ -326,7 +313,6 @@ static int security(drive_t *d, int n, uint8_t cmd, const uint8_t *b, int prep)
             logline("ERASE drive %d security %s", n, b[0] & 2 ? "enhanced" : "normal");
         }
         break;
-    case 0xF5: if (s & 4) er = 4; else s |= 8; break;        /* FREEZE LOCK */
     case 0xF6:                                               /* DISABLE PASSWORD */
         if (!(s & 2) || (s & 4)) er = 4;
         else if (!match) er = 4, s |= ++d->tries >= 5 ? 16 : 0;
@@ -344,7 +330,7 @@ static void ata(int n, uint8_t *tf, uint8_t *hob, int dir, uint8_t *buf, uint32_
 {
     drive_t *d = &H.d[n];
     uint8_t cmd = tf[6], fe = tf[0];
-    int er = 0, prep = d->prep, ext = cmd == 0x25 || cmd == 0x24;
+    int er = 0, prep = d->prep, ext = cmd == 0x25;
     uint64_t lba = tf[2] | tf[3] << 8 | (uint64_t)tf[4] << 16, cnt = tf[1], bad = UINT64_MAX;
     d->prep = 0;
     if (dir == 1) memset(buf, 0, len);
@@ -357,9 +343,9 @@ static void ata(int n, uint8_t *tf, uint8_t *hob, int dir, uint8_t *buf, uint32_
         else if (fe == 0xD0) { if (dir != 1 || len < 512) er = 4; else smart(d, buf); }
         else if (fe == 0xE0 || fe == 0xE3 || fe == 0xE4) {  /* vendor erase */
             if (d->sec & 4) er = 4; else logline("ERASE drive %d vendor 0x%02X", n, fe);
-        } else if (fe != 0xDA) er = 4;                       /* RETURN STATUS: 4F/C2 stay = not exceeded */
+        } else er = 4;
         break;
-    case 0xC8: case 0x20: case 0x25: case 0x24:             /* READ DMA / SECTORS (EXT) */
+    case 0xC8: case 0x25:                                    /* READ DMA (EXT) */
         if (ext) { lba |= (uint64_t)hob[2] << 24 | (uint64_t)hob[3] << 32 | (uint64_t)hob[4] << 40; cnt |= hob[1] << 8; }
         else lba |= (uint64_t)(tf[5] & 15) << 24;
         if (!cnt) cnt = ext ? 65536 : 256;
@@ -390,7 +376,7 @@ static void ata(int n, uint8_t *tf, uint8_t *hob, int dir, uint8_t *buf, uint32_
         }
         break;
     }
-    case 0xF1: case 0xF2: case 0xF3: case 0xF4: case 0xF5: case 0xF6:
+    case 0xF1: case 0xF2: case 0xF3: case 0xF4: case 0xF6:
         er = security(d, n, cmd, dir == 2 && len >= 512 ? buf : NULL, prep);
         break;
     default: er = 4;
@@ -400,7 +386,7 @@ static void ata(int n, uint8_t *tf, uint8_t *hob, int dir, uint8_t *buf, uint32_
     if (cmd == 0xF3 && !er) d->prep = 1;
 }
 
-/* ---- handles: drive N = 0x1000 + 4N, volume X = 0x2000 + 4(X-'A'); any copy of this library can read them ---- */
+/* ---- handles: drive N = 0x1000 + 4N, volume X = 0x2000 + 4(X-'A') ---- */
 static int handle(intptr_t h, int *n, int *L)
 {
     *L = -1;
@@ -430,14 +416,6 @@ static vol_t *volroot(const uint16_t *root)
     return &H.v[L];
 }
 
-static int partno(int L)
-{
-    int k = 1;
-    for (int i = 0; i < 26; i++)
-        if (H.v[i].on && i != L && H.v[i].drive == H.v[L].drive && H.v[i].start < H.v[L].start) k++;
-    return k;
-}
-
 static uint64_t freeclusters(vol_t *v)
 {
     uint64_t used = 0, next = 0;
@@ -451,7 +429,6 @@ static uint64_t freeclusters(vol_t *v)
 
 EXPORT intptr_t CreateFileW(const uint16_t *path, DWORD access, DWORD share, void *sa, DWORD disp, DWORD flags, intptr_t tmpl)
 {
-    FWD(CreateFileW, path, access, share, sa, disp, flags, tmpl);
     char p[300], *e;
     intptr_t h = -1;
     enter();
@@ -468,7 +445,6 @@ EXPORT intptr_t CreateFileW(const uint16_t *path, DWORD access, DWORD share, voi
 
 EXPORT BOOL CloseHandle(intptr_t h)
 {
-    FWD(CloseHandle, h);
     enter();
     return (BOOL)leave(((h >= 0x1000 && h < 0x1040) || (h >= 0x2000 && h < 0x2068)) && !(h & 3) ? 1 : fail(E_INVALID_HANDLE));
 }
@@ -511,30 +487,23 @@ static BOOL ioctl_(intptr_t h, DWORD code, const void *in, DWORD isz, void *out,
         len = offsetof(SENDCMDOUTPARAMS, bBuffer) + 512;
         break;
     }
-    case 0x0004D004: {                                       /* IOCTL_SCSI_PASS_THROUGH: SAT ATA PASS-THROUGH (12)/(16) */
+    case 0x0004D004: {                                       /* IOCTL_SCSI_PASS_THROUGH: SAT ATA PASS-THROUGH (12) */
         SCSI_PASS_THROUGH *p = (void *)b;
         uint8_t *c = p->Cdb, tf[8] = {0}, hob[8] = {0}, sense[32] = {0};
         int sl = 0, dir;
         if (isz < sizeof *p || osz < sizeof *p || p->Length != sizeof *p ||
             (p->DataTransferLength && (uint64_t)p->DataBufferOffset + p->DataTransferLength > sz)) { e = E_INVALID_PARAMETER; break; }
-        if ((d->bus != BUS_ATA && d->bus != BUS_SCSI) || (c[0] != 0xA1 && c[0] != 0x85)) {
+        if ((d->bus != BUS_ATA && d->bus != BUS_SCSI) || c[0] != 0xA1) {
             sense[0] = 0x70; sense[2] = 0x05; sense[7] = 10; sense[12] = 0x20;   /* ILLEGAL REQUEST, invalid opcode */
             sl = 18; p->DataTransferLength = 0;
         } else {
-            if (c[0] == 0xA1) memcpy(tf, c + 3, 7);
-            else for (int i = 0; i < 5; i++) hob[i] = c[3 + 2 * i], tf[i] = c[4 + 2 * i];
-            if (c[0] == 0x85) tf[5] = c[13], tf[6] = c[14];
+            memcpy(tf, c + 3, 7);
             dir = c[2] & 3 ? (c[2] & 8 ? 1 : 2) : 0;
             ata(n, tf, hob, dir, b + (dir ? p->DataBufferOffset : 0), dir ? p->DataTransferLength : 0);
-            if ((tf[6] & 1) || (c[2] & 0x20)) {              /* descriptor sense with the ATA status return */
-                uint8_t s[22] = {0x72, tf[6] & 1 ? 0x0B : 0x01, 0x00, 0x1D, 0, 0, 0, 14, 0x09, 0x0C, c[0] == 0x85 && (c[1] & 1),
-                                 tf[0], hob[1], tf[1], hob[2], tf[2], hob[3], tf[3], hob[4], tf[4], tf[5], tf[6]};
-                memcpy(sense, s, sl = sizeof s);
-            }
         }
         if (sl > p->SenseInfoLength) sl = p->SenseInfoLength;
         if (sl && (uint64_t)p->SenseInfoOffset + sl <= sz) memcpy(b + p->SenseInfoOffset, sense, sl);
-        p->ScsiStatus = sl || sense[0] ? 2 : 0;
+        p->ScsiStatus = sense[0] || (tf[6] & 1) ? 2 : 0;      /* CHECK CONDITION: invalid opcode or ATA error */
         p->SenseInfoLength = (uint8_t)sl;
         len = osz;
         break;
@@ -546,7 +515,6 @@ static BOOL ioctl_(intptr_t h, DWORD code, const void *in, DWORD isz, void *out,
         DWORD *off[4] = {&s->VendorIdOffset, &s->ProductIdOffset, &s->ProductRevisionOffset, &s->SerialNumberOffset}, p = 36;
         if (isz < 8) { e = E_INVALID_PARAMETER; break; }
         if (((DWORD *)b)[0] != 0) { e = E_NOT_SUPPORTED; break; }    /* StorageDeviceProperty only */
-        if (((DWORD *)b)[1] == 1) break;                              /* PropertyExistsQuery */
         if (osz < 8) { e = E_INSUFFICIENT_BUFFER; break; }
         s->Version = sizeof *s;
         s->BusType = d->bus == BUS_SCSI ? 1 : d->bus == BUS_USB ? 7 : 11;
@@ -560,7 +528,7 @@ static BOOL ioctl_(intptr_t h, DWORD code, const void *in, DWORD isz, void *out,
     }
     case 0x002D1080:                                         /* IOCTL_STORAGE_GET_DEVICE_NUMBER */
         if (osz < 12) { e = E_INSUFFICIENT_BUFFER; break; }
-        ((DWORD *)b)[0] = 7; ((DWORD *)b)[1] = n; ((DWORD *)b)[2] = v ? partno(L) : 0;
+        ((DWORD *)b)[1] = n;                                 /* DeviceNumber */
         len = 12;
         break;
     case 0x00070048: {                                       /* IOCTL_DISK_GET_PARTITION_INFO_EX */
@@ -568,14 +536,6 @@ static BOOL ioctl_(intptr_t h, DWORD code, const void *in, DWORD isz, void *out,
         if (osz < sizeof *p) { e = E_INSUFFICIENT_BUFFER; break; }
         memset(p, 0, sizeof *p);
         p->StartingOffset = v ? (int64_t)v->start * 512 : 0;
-        p->PartitionLength = v ? (int64_t)(v->clusters * v->spc * 512) : (int64_t)d->sectors * 512;
-        if (v) {
-            p->PartitionNumber = partno(L);
-            p->u.Mbr.PartitionType = !strcmp(v->fs, "NTFS") ? 0x07 : !strcmp(v->fs, "FAT32") ? 0x0C : 0x06;
-            p->u.Mbr.BootIndicator = toupper((unsigned char)H.win[0]) == 'A' + L;
-            p->u.Mbr.RecognizedPartition = 1;
-            p->u.Mbr.HiddenSectors = (DWORD)v->start;
-        }
         len = sizeof *p;
         break;
     }
@@ -615,7 +575,6 @@ static BOOL ioctl_(intptr_t h, DWORD code, const void *in, DWORD isz, void *out,
 
 EXPORT BOOL DeviceIoControl(intptr_t h, DWORD code, void *in, DWORD isz, void *out, DWORD osz, DWORD *ret, void *ov)
 {
-    FWD(DeviceIoControl, h, code, in, isz, out, osz, ret, ov);
     enter();
     return (BOOL)leave(ioctl_(h, code, in, isz, out, osz, ret));
 }
@@ -632,12 +591,9 @@ static DWORD dirs(int which, char *buf, DWORD size)
     memcpy(buf, s, l + 1);
     return (DWORD)l;
 }
-EXPORT DWORD GetWindowsDirectory(char *b, DWORD n) { FWD(GetWindowsDirectory, b, n); enter(); return (DWORD)leave(dirs(0, b, n)); }
-EXPORT DWORD GetSystemDirectory(char *b, DWORD n) { FWD(GetSystemDirectory, b, n); enter(); return (DWORD)leave(dirs(1, b, n)); }
-EXPORT DWORD GetSystemWow64Directory(char *b, DWORD n) { FWD(GetSystemWow64Directory, b, n); enter(); return (DWORD)leave(dirs(2, b, n)); }
-EXPORT DWORD GetWindowsDirectoryA(char *b, DWORD n) __attribute__((alias("GetWindowsDirectory")));
-EXPORT DWORD GetSystemDirectoryA(char *b, DWORD n) __attribute__((alias("GetSystemDirectory")));
-EXPORT DWORD GetSystemWow64DirectoryA(char *b, DWORD n) __attribute__((alias("GetSystemWow64Directory")));
+EXPORT DWORD GetWindowsDirectory(char *b, DWORD n) { enter(); return (DWORD)leave(dirs(0, b, n)); }
+EXPORT DWORD GetSystemDirectory(char *b, DWORD n) { enter(); return (DWORD)leave(dirs(1, b, n)); }
+EXPORT DWORD GetSystemWow64Directory(char *b, DWORD n) { enter(); return (DWORD)leave(dirs(2, b, n)); }
 
 /* ---- volumes ---- */
 static void widen(const char *s, uint16_t *w) { do *w++ = (uint8_t)*s; while (*s++); }
@@ -645,7 +601,6 @@ static void widen(const char *s, uint16_t *w) { do *w++ = (uint8_t)*s; while (*s
 EXPORT BOOL GetVolumeInformationW(const uint16_t *root, uint16_t *name, DWORD nsz, DWORD *serial, DWORD *maxlen,
                                   DWORD *flags, uint16_t *fs, DWORD fsz)
 {
-    FWD(GetVolumeInformationW, root, name, nsz, serial, maxlen, flags, fs, fsz);
     enter();
     vol_t *v = volroot(root);
     if (!v) return (BOOL)leave(fail(E_PATH_NOT_FOUND));
@@ -660,7 +615,6 @@ EXPORT BOOL GetVolumeInformationW(const uint16_t *root, uint16_t *name, DWORD ns
 
 EXPORT BOOL GetDiskFreeSpaceW(const uint16_t *root, DWORD *spc, DWORD *bps, DWORD *freec, DWORD *total)
 {
-    FWD(GetDiskFreeSpaceW, root, spc, bps, freec, total);
     enter();
     vol_t *v = volroot(root);
     if (!v) return (BOOL)leave(fail(E_PATH_NOT_FOUND));
@@ -674,7 +628,6 @@ EXPORT BOOL GetDiskFreeSpaceW(const uint16_t *root, DWORD *spc, DWORD *bps, DWOR
 
 EXPORT BOOL GetDiskFreeSpaceExW(const uint16_t *root, uint64_t *avail, uint64_t *total, uint64_t *totalfree)
 {
-    FWD(GetDiskFreeSpaceExW, root, avail, total, totalfree);
     enter();
     vol_t *v = volroot(root);
     if (!v) return (BOOL)leave(fail(E_PATH_NOT_FOUND));

@@ -15,9 +15,12 @@ export SSDSCOPE_VOLUMES="${SSDSCOPE_VOLUMES:-$STATE/volumes}"
 export SSDSCOPE_LOG="${SSDSCOPE_LOG:-$STATE/stubs.log}"
 export PATH="$OUT:$PATH"
 PORT="${SSDSCOPE_PORT:-8089}"
-python3 "$ROOT/stubs/server/server.py" "$PORT" >"$STATE/server.log" 2>&1 &
-SERVER=$!
-trap 'kill $SERVER 2>/dev/null' EXIT
+# a copy already running has its server on the port: leave that server and its log alone
+if ! (exec 3<>"/dev/tcp/127.0.0.1/$PORT") 2>/dev/null; then
+    python3 "$ROOT/stubs/server/server.py" "$PORT" >"$STATE/server.log" 2>&1 &
+    SERVER=$!
+    trap 'kill $SERVER 2>/dev/null || true' EXIT
+fi
 export http_proxy="http://127.0.0.1:$PORT"
 cd "$OUT"
 mono SSD_Scope.exe "$@"

@@ -27,25 +27,6 @@ uint32_t RegisterWindowMessage(const char *name)
     }
     return 0xC000 + (h ^ (h >> 14)) % 0x3FFF;
 }
-uint32_t RegisterWindowMessageA(const char *name) { return RegisterWindowMessage(name); }
-
-uint32_t RegisterWindowMessageW(const uint16_t *w) /* UTF-16 -> UTF-8, then as above */
-{
-    char s[1024];
-    size_t n = 0;
-    if (!w) return 0;
-    for (; *w && n < sizeof s - 5; w++) {
-        uint32_t c = *w;
-        if (c >= 0xD800 && c < 0xDC00 && w[1] >= 0xDC00 && w[1] < 0xE000)
-            c = 0x10000 + ((c - 0xD800) << 10) + (*++w - 0xDC00);
-        if (c < 0x80) s[n++] = (char)c;
-        else if (c < 0x800) { s[n++] = (char)(0xC0 | c >> 6); s[n++] = (char)(0x80 | (c & 0x3F)); }
-        else if (c < 0x10000) { s[n++] = (char)(0xE0 | c >> 12); s[n++] = (char)(0x80 | (c >> 6 & 0x3F)); s[n++] = (char)(0x80 | (c & 0x3F)); }
-        else { s[n++] = (char)(0xF0 | c >> 18); s[n++] = (char)(0x80 | (c >> 12 & 0x3F)); s[n++] = (char)(0x80 | (c >> 6 & 0x3F)); s[n++] = (char)(0x80 | (c & 0x3F)); }
-    }
-    s[n] = 0;
-    return RegisterWindowMessage(s);
-}
 
 /* X errors (a window gone meanwhile, a bad handle) are counted, not fatal. */
 static int x_errors;
@@ -116,7 +97,6 @@ int32_t PostMessageA(intptr_t hwnd, uint32_t msg, int64_t wParam, int64_t lParam
     post(d, (Window)hwnd, type, msg, wParam, lParam);
     return close_display(d);
 }
-int32_t PostMessageW(intptr_t hwnd, uint32_t msg, int64_t wParam, int64_t lParam) { return PostMessageA(hwnd, msg, wParam, lParam); }
 
 /* The frame of a handle: its X parent, or itself when that is the root. */
 static Window frame_of(Display *d, Window w)
@@ -164,7 +144,6 @@ long SetWindowLongA(intptr_t hwnd, int32_t index, int32_t value)
     if (index == GWL_STYLE && (value & WS_VISIBLE)) { XMapWindow(d, (Window)hwnd); XMapWindow(d, f); }
     return close_display(d) ? prev : 0;
 }
-long SetWindowLongW(intptr_t hwnd, int32_t index, int32_t value) { return SetWindowLongA(hwnd, index, value); }
 
 /* The handle of the first top-level window titled `title` (the class name is not checked: Mono's windows
  * have none): the frame's only child, Mono's client window; 0 when there is none. */

@@ -115,20 +115,23 @@ namespace SSD_Scope.Tests
         }
 
         [Fact]
-        public void ScanAndEraseRefuseToSelectTheScsiAndUsbDrives()
+        public void ScanRefusesToSelectAScsiDriveAndRefreshSkipsAFirstDriveThatItCannotScan()
         {
+            const string refused = "This drive is not supported.\nThis function is not supported on SCSI or USB drives.";
             Form1 form = Open(Ata0(150) + Others);
-            foreach (string page in new[] { "Button_DS", "Button_SE" })
-            {
-                Ui.Click(form, page);
-                foreach (int drive in new[] { 2, 3 })
-                {
-                    Ui.Answer(DialogResult.OK);
-                    Select(form, drive);
-                    Assert.Equal(new[] { "Error: This drive is not supported.\nThis function is not supported on SCSI or USB drives." }, Ui.Shown);
-                    Assert.Equal(0, Ui.Get<int>(form, "sel_index"));
-                }
-            }
+            Ui.Click(form, "Button_DS");
+            Select(form, 2);
+            Assert.Equal(new[] { "Error: " + refused }, Ui.Shown);
+            Assert.Equal(0, Ui.Get<int>(form, "sel_index"));
+
+            // the SCSI drive is the first one now: Refresh reopens SCAN on the next drive, as the SCAN button does
+            StandIns.SetHost(Others.Replace("drive 2\n", "drive 0\n"));
+            Ui.Answer(DialogResult.OK);
+            Ui.Click(form, "Button_Refresh");
+            Assert.Equal(new[] { "Information: " + refused + "\nSkipping to the next drive automatically." }, Ui.Shown);
+            Assert.Equal(1, Ui.Get<int>(form, "sel_index"));
+            Assert.Equal(@"\\.\physicaldrive1", global_var.phy_disk);
+            Assert.Equal("Items scanned: 0 / 125045424", Ui.Get<Label>(form, "L_DS_Count").Text);
             form.Hide();
         }
 

@@ -64,6 +64,9 @@ namespace SSD_Scope.Tests
                 Assert.Equal(new[] { "Quick Scan", "Full Scan" }, new[] { "Button_QS", "Button_FS" }.Select(b => Ui.Get<Button>(form, b).Text));
                 Assert.False(Ui.Get<Timer>(form, "timer_DS").Enabled);
             }
+            // the drive went away: a scan that cannot open it fails
+            StandIns.SetHost(Host(""));
+            Assert.Equal(@"Fail (Cannot open \\.\physicaldrive1)", Scan(form, "Button_QS"));
             form.Hide();
         }
 
@@ -77,6 +80,10 @@ namespace SSD_Scope.Tests
             // past 8 GB the LBA's bits 24-27 go in the device register (a quick scan reads LBA 16777300)
             form = Open(Host(Drive(1, "SM2246", 16777316, "bad 16777300\n")), 1, "Button_DS");
             Assert.Equal("Fail (LBA 16777300 Error 1000000)", Scan(form, "Button_QS"));
+            // past 2^28 sectors READ DMA EXT: the 28-bit command would read LBAs 12644-12899 instead
+            StandIns.SetHost(Host(Drive(1, "SM2246", 268461056, "bad 268448256\n")));
+            System.IntPtr drive1 = new Common_Function().Create_Hnadle(@"\\.\physicaldrive1");
+            Assert.Equal(1000000, new Page_DS().ReadDMA(drive1, 268448100, new byte[256 * 512], 256 * 512));
 
             Ui.Get<Button[]>(form, "SSD_Button")[0].PerformClick();
             Ui.Click(form, "Button_FS");
@@ -105,12 +112,13 @@ namespace SSD_Scope.Tests
         [Fact]
         public void TheBootDriveIsRefusedAndAFrozenDriveShowsTheFrozenMessage()
         {
-            Form1 form = Open(Host(Drive(1, "SM2246", 20480, "security 0x0029\n")), 0, "Button_SE");
+            // the Windows folder's volume is on drive 10, the second button
+            Form1 form = Open(Host(Drive(1, "SM2246", 20480, "security 0x0029\n")).Replace("drive 0\n", "drive 10\n"), 1, "Button_SE");
             Ui.Answer(DialogResult.Yes);
             Ui.Click(form, "Button_QE");
             Assert.Contains(Ui.Shown, s => s.StartsWith("Error:") && s.Contains("SSD0") && s.Contains("boot drive"));
 
-            Ui.Get<Button[]>(form, "SSD_Button")[1].PerformClick();
+            Ui.Get<Button[]>(form, "SSD_Button")[0].PerformClick();
             Ui.Answer(DialogResult.Yes);
             string[] seen = new string[0];
             Timer frozen = new Timer { Interval = 20 };

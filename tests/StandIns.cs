@@ -9,7 +9,7 @@ namespace SSD_Scope.Tests
     /// </summary>
     static class StandIns
     {
-        public const string Header = "os Microsoft Windows 10 Pro\nwindows C:\\Windows\nsystem C:\\Windows\\system32\nx64 1\n";
+        public const string Header = "os Microsoft Windows 10 Pro\nwindows C:\\Windows\nx64 1\n";
         public static readonly string Root = Path.GetDirectoryName(Environment.GetEnvironmentVariable("SSDSCOPE_HOST"));
         public static readonly string Repo = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
         public static readonly string Bin = Path.GetDirectoryName(typeof(SSD_Scope_Commercial.COMMANDPAGE).Assembly.Location);

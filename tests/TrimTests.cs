@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Linq;
+using System.Reflection;
 using System.Resources;
 using System.Threading;
 using System.Windows.Forms;
@@ -48,6 +49,13 @@ namespace SSD_Scope.Tests
         private static string Text(Form1 form, string control)
         {
             return Ui.Get<Control>(form, control).Text;
+        }
+
+        // the timer's previous tick came just before the slot, so that the slot comes with this tick
+        private static void TickAcross(Form1 form, DateTime slot)
+        {
+            typeof(Form1).GetField("lastScheduleTick", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, slot.AddMilliseconds(-100));
+            Ui.Call(form, "timer_TRIMSchedule_Tick", null, EventArgs.Empty);
         }
 
         private static object DisableDeleteNotify()
@@ -118,21 +126,25 @@ namespace SSD_Scope.Tests
             if (DateTime.Now.Minute % 30 == 29 && DateTime.Now.Second >= 58)
                 Thread.Sleep(2500);
             DateTime now = DateTime.Now;
+            DateTime slot = now.Date.AddMinutes(now.Hour * 60 + now.Minute / 30 * 30);
             Ui.Get<ComboBox>(form, "comboBox_TRIMScheduleDate").SelectedIndex = (int)now.DayOfWeek;
             Ui.Get<DomainUpDown>(form, "domainUpDown_TRIMScheduleTime").SelectedIndex = now.Hour * 2 + now.Minute / 30;
             Ui.Get<CheckBox>(form, "checkBox_Schedule").Checked = true;
             Assert.True(Ui.Get<System.Windows.Forms.Timer>(form, "timer_TRIMSchedule").Enabled);
 
+            // the half hour that has begun was passed while choosing: it starts nothing
             Ui.Call(form, "timer_TRIMSchedule_Tick", null, EventArgs.Empty);
+            Assert.False(Ui.Get<BackgroundWorker>(form, "BGW_TRIMSchedule").IsBusy);
+
+            TickAcross(form, slot);
             Assert.True(Ui.PumpUntil(() => Text(form, "label_ScheduleTRIMResult") != ""));
             Ui.Pump(500);
             Assert.Equal(FreeRuns, StandIns.LogLines());
-            string slot = now.ToString("yyyy/MM/dd ") + now.AddMinutes(-(now.Minute % 30)).ToString("HH:mm");
-            Assert.Equal(Rm("lbl-last-schedule-optimization") + " " + slot + " " + Rm("complete"), Text(form, "label_ScheduleTRIMResult"));
+            Assert.Equal(Rm("lbl-last-schedule-optimization") + " " + slot.ToString("yyyy/MM/dd HH:mm") + " " + Rm("complete"), Text(form, "label_ScheduleTRIMResult"));
 
             Form1 restarted = new Form1();
             bool kept = Ui.Get<System.Windows.Forms.Timer>(restarted, "timer_TRIMSchedule").Enabled;
-            Ui.Call(restarted, "timer_TRIMSchedule_Tick", null, EventArgs.Empty);
+            TickAcross(restarted, slot);
             bool ranAgain = Ui.Get<BackgroundWorker>(restarted, "BGW_TRIMSchedule").IsBusy;
             Ui.Get<CheckBox>(restarted, "checkBox_Schedule").Checked = false;
             Ui.Get<CheckBox>(form, "checkBox_Schedule").Checked = false;
@@ -141,7 +153,7 @@ namespace SSD_Scope.Tests
             Assert.True(kept);
             Assert.False(ranAgain);
             Assert.Equal((int)now.DayOfWeek, Ui.Get<ComboBox>(restarted, "comboBox_TRIMScheduleDate").SelectedIndex);
-            Assert.Equal(now.AddMinutes(-(now.Minute % 30)).ToString("HH:mm"), Text(restarted, "domainUpDown_TRIMScheduleTime"));
+            Assert.Equal(slot.ToString("HH:mm"), Text(restarted, "domainUpDown_TRIMScheduleTime"));
         }
     }
 }

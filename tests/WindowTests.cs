@@ -85,6 +85,8 @@ namespace SSD_Scope.Tests
             Ui.Click(form, "button_close");
             Assert.False(form.Visible);
 
+            // the second copy reads no drive: on a PC without SSD it must not stop at "No compatible device"
+            StandIns.SetHost("");
             // this process holds the lock of the running copy, as Program.Main does
             using (FileStream instanceLock = new FileStream(Path.Combine(Path.GetTempPath(), "SSD_Scope.lock"), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite))
             {

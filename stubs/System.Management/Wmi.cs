@@ -57,8 +57,6 @@ namespace System.Management
             objects = found;
         }
 
-        public int Count { get { return objects.Count; } }
-
         public IEnumerator GetEnumerator()
         {
             return objects.GetEnumerator();

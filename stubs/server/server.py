@@ -28,7 +28,7 @@ def find(host, path):
 
 
 class Handler(BaseHTTPRequestHandler):
-    def do_GET(self, body=True):
+    def do_GET(self):
         url = urlsplit(self.path)
         host = (url.hostname or self.headers.get("Host", "").split(":")[0]).lower()
         file = find(host, unquote(url.path))
@@ -41,11 +41,7 @@ class Handler(BaseHTTPRequestHandler):
         self.send_header("Content-Type", TYPES.get(os.path.splitext(file)[1], "application/octet-stream"))
         self.send_header("Content-Length", str(len(data)))
         self.end_headers()
-        if body:
-            self.wfile.write(data)
-
-    def do_HEAD(self):
-        self.do_GET(False)
+        self.wfile.write(data)
 
 
 if __name__ == "__main__":
