@@ -25,7 +25,7 @@ namespace SSD_Scope_Commercial
 
             if (appWin != IntPtr.Zero)
             {
-                PostMessage(appWin, WM_CLOSE, 0, 0);
+                PostMessage(appWin, WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
                 Thread.Sleep(500);
                 appWin = IntPtr.Zero;
             }
@@ -323,7 +323,7 @@ namespace SSD_Scope_Commercial
 
             if (appWin != IntPtr.Zero)
             {
-                PostMessage(appWin, WM_CLOSE, 0, 0);
+                PostMessage(appWin, WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
                 Thread.Sleep(500);
                 appWin = IntPtr.Zero;
             }

@@ -627,7 +627,7 @@ namespace SSD_Scope_Commercial
             
             if (appWin != IntPtr.Zero)
             {
-                PostMessage(appWin, 0x0010 , 0, 0);
+                PostMessage(appWin, 0x0010 , IntPtr.Zero, IntPtr.Zero);
                 Thread.Sleep(500);
                 appWin = IntPtr.Zero;
             }

@@ -237,7 +237,7 @@ namespace SSD_Scope_Commercial
 
             if (appWin != IntPtr.Zero)
             {
-                PostMessage(appWin, WM_CLOSE, 0, 0);
+                PostMessage(appWin, WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
                 Thread.Sleep(500);
                 appWin = IntPtr.Zero;
             }
@@ -495,7 +495,7 @@ namespace SSD_Scope_Commercial
 
             if (appWin != IntPtr.Zero)
             {
-                PostMessage(appWin, WM_CLOSE, 0, 0);
+                PostMessage(appWin, WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
                 Thread.Sleep(500);
                 appWin = IntPtr.Zero;
             }

@@ -31,7 +31,7 @@ namespace SSD_Scope_Commercial
                 double progress = tr.progressVaule * 100d / tr.progressMaxValue;
 
                 progress = progress / tr.volumeCount;
-                progress += (100 / tr.volumeCount) * (tr.currentVolumeIndex - 1);
+                progress += (100d / tr.volumeCount) * (tr.currentVolumeIndex - 1);
 
                 progressBar_TRIM.Value = (int)progress;
 
@@ -127,7 +127,7 @@ namespace SSD_Scope_Commercial
                 {
                     if (appWin != IntPtr.Zero)
                     {
-                        PostMessage(appWin, 0x10, 0, 0);
+                        PostMessage(appWin, 0x10, IntPtr.Zero, IntPtr.Zero);
                         Thread.Sleep(500);
                         appWin = IntPtr.Zero;
                     }
@@ -306,7 +306,7 @@ namespace SSD_Scope_Commercial
                 command = 0xe3;
                 ret = se.Vendor_SE(command); ;
             }
-            if (ret == -2)
+            if (ret < 0)
             {
                 timer_enable(4, false);
 
@@ -472,6 +472,8 @@ namespace SSD_Scope_Commercial
                             }
 
                             MessageBox.Show(Rm.GetString("msg-secure-erase-failed") + "\n" + message, "Failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            Button_QE.BackgroundImage = GUI.button_NO;
+                            Button_QE.ForeColor = Color.White;
                         }
                     }
                     else
@@ -646,7 +648,7 @@ namespace SSD_Scope_Commercial
 
                     if (appWin != IntPtr.Zero)
                     {
-                        PostMessage(appWin, 0x10, 0, 0);
+                        PostMessage(appWin, 0x10, IntPtr.Zero, IntPtr.Zero);
                         Thread.Sleep(500);
                         appWin = IntPtr.Zero;
                     }
@@ -729,7 +731,7 @@ namespace SSD_Scope_Commercial
 
         private void Button_QS_Click(object sender, EventArgs e)
         {
-            if (Button_QS.Text == Rm.GetString("quick-scan"))
+            if (Button_QS.Text == Rm.GetString("quick-scan") && !BGW_DS.IsBusy)
             {
                 Button_QS.BackgroundImage = GUI.button_CLICK;
                 Button_QS.ForeColor = Color.Black;
@@ -775,7 +777,7 @@ namespace SSD_Scope_Commercial
 
         private void Button_FS_Click(object sender, EventArgs e)
         {
-            if (Button_FS.Text == Rm.GetString("full-scan"))
+            if (Button_FS.Text == Rm.GetString("full-scan") && !BGW_DS.IsBusy)
             {
                 Button_FS.BackgroundImage = GUI.button_CLICK;
                 Button_FS.ForeColor = Color.Black;
@@ -892,7 +894,7 @@ namespace SSD_Scope_Commercial
                     logClass.WriteLog___LOG("Scan " + global_var.DS_Error);
                 }
 
-                global_var.currentLBA = (uint)Math.Min(lba + sectors * blockSize, global_var.MaxLBA);
+                global_var.currentLBA = Math.Min(lba + sectors * blockSize, global_var.MaxLBA);
                 int progress = (int)((ulong)global_var.currentLBA * 100 / global_var.MaxLBA);
                 if (progress != percent)
                 {

@@ -120,7 +120,7 @@ namespace SSD_Scope_Commercial
         #region Diags
 
         public static int DS_Type;
-        public static uint currentLBA;
+        public static ulong currentLBA;
         public static string DS_Error;
         public static bool DS_Stop = false;
 
@@ -163,7 +163,11 @@ namespace SSD_Scope_Commercial
         protected override void OnPaint(PaintEventArgs e)
         {
             if (brush == null || brush.Color != ForeColor)
-            brush = new SolidBrush(ForeColor);
+            {
+                if (brush != null)
+                    brush.Dispose();
+                brush = new SolidBrush(ForeColor);
+            }
 
             var fill = new Rectangle(0, 0, this.Width, this.Height);
             if (ProgressBarRenderer.IsSupported)

@@ -393,6 +393,7 @@ namespace SSD_Scope_Commercial
                     toolStripMenuItem_StartWin.Checked = false;
                     _WriteLog.WriteLog___LOG("Form1 15toolStripMenuItem_StartWinGG");
                 }
+                myKey.Close();
                 #endregion RunAtStartup
             }
             catch (Exception ex)
@@ -415,7 +416,7 @@ namespace SSD_Scope_Commercial
         static extern long SetWindowLong(IntPtr hwnd, int nIndex, int dwNewLong);
 
         [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "PostMessageA", SetLastError = true)]
-        static extern bool PostMessage(IntPtr hwnd, uint Msg, Int64 wParam, Int64 lParam);
+        static extern bool PostMessage(IntPtr hwnd, uint Msg, IntPtr wParam, IntPtr lParam);
 
         [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "RegisterWindowMessage", SetLastError = true, CharSet = CharSet.Auto)]
         static extern uint RegisterWindowMessage(string lpString);
@@ -434,7 +435,7 @@ namespace SSD_Scope_Commercial
         /// <param name="handle"></param>
         public static void postShowInstanceMsg(IntPtr handle)
         {
-            PostMessage((IntPtr)HWND_BROADCAST, WM_SHOWINSTANCE, 0, 0);
+            PostMessage((IntPtr)HWND_BROADCAST, WM_SHOWINSTANCE, IntPtr.Zero, IntPtr.Zero);
 
         }
         Process p_sc = new Process();
@@ -508,6 +509,7 @@ namespace SSD_Scope_Commercial
                 Graphics g = this.CreateGraphics();
                 dx = g.DpiX;
                 dy = g.DpiY;
+                g.Dispose();
                 float ratio = dx == 96 ? 100 : dx == 120 ? 125 : 150;
                 DPIRatio = ratio / 100.0f;
 

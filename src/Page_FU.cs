@@ -29,10 +29,16 @@ namespace SSD_Scope_Commercial
                 WebResponse FW_WebResponse = FW_WebRequest.GetResponse();
                 
                 System.IO.StreamReader reader = new StreamReader(FW_WebResponse.GetResponseStream());
-                WebHtml = reader.ReadToEnd();
-                // Clean up the streams.
-                reader.Close();                
-                FW_WebResponse.Close();
+                try
+                {
+                    WebHtml = reader.ReadToEnd();
+                }
+                finally
+                {
+                    // Clean up the streams.
+                    reader.Close();
+                    FW_WebResponse.Close();
+                }
             }
             catch (Exception Msg)
             {
@@ -83,21 +89,27 @@ namespace SSD_Scope_Commercial
             byte[] buffer = new byte[8192];
             FileStream fs = new FileStream(global_var.FW_Save_Path  + FileName_Result, FileMode.Create, FileAccess.Write);
             int bytesRead;
-            do
+            try
             {
-                // Read the file from the server
-                bytesRead = stream.Read(buffer, 0, buffer.Length);
-                if (bytesRead > 0)
+                do
                 {
-                    fs.Write(buffer, 0, bytesRead);
-                    fileSizeDownloaded += bytesRead;
-                    if (fileSize > 0)
-                        worker.ReportProgress((int)(fileSizeDownloaded * 100 / fileSize));
+                    // Read the file from the server
+                    bytesRead = stream.Read(buffer, 0, buffer.Length);
+                    if (bytesRead > 0)
+                    {
+                        fs.Write(buffer, 0, bytesRead);
+                        fileSizeDownloaded += bytesRead;
+                        if (fileSize > 0)
+                            worker.ReportProgress((int)(fileSizeDownloaded * 100 / fileSize));
+                    }
                 }
+                while (bytesRead > 0);
             }
-            while (bytesRead > 0);
-            fs.Close();
-            httpResp.Close();
+            finally
+            {
+                fs.Close();
+                httpResp.Close();
+            }
         }
 
         public void update_FW()
@@ -146,12 +158,12 @@ namespace SSD_Scope_Commercial
             }
            
 
-            if ((cmpFW.CompareTo("MTS400") != 0 || 
-                 cmpFW.CompareTo("MTS600") != 0 || 
-                 cmpFW.CompareTo("MTS800") != 0 || 
-                 cmpFW.CompareTo("SSD370") != 0 || 
-                 cmpFW.CompareTo("HSD370") != 0 || 
-                 cmpFW.CompareTo("MSA370") != 0) && 
+            if ((cmpFW.CompareTo("MTS400") == 0 || 
+                 cmpFW.CompareTo("MTS600") == 0 || 
+                 cmpFW.CompareTo("MTS800") == 0 || 
+                 cmpFW.CompareTo("SSD370") == 0 || 
+                 cmpFW.CompareTo("HSD370") == 0 || 
+                 cmpFW.CompareTo("MSA370") == 0) && 
                 (modelName == "20140402" || 
                  modelName == "20140516"))
             {

@@ -104,7 +104,7 @@ namespace SSD_Scope_Commercial
             string msg;
             int count=0;
             string disk = global_var.phy_disk;
-            string get_phy_num = global_var.phy_disk.Substring(global_var.phy_disk.Length - 1, 1);
+            string get_phy_num = global_var.phy_disk.Substring(@"\\.\physicaldrive".Length);
             int phy_disk_num =-1;
             phy_disk_num  = Convert.ToInt16(get_phy_num);
             String model = global_var.str_model;
@@ -150,6 +150,8 @@ namespace SSD_Scope_Commercial
                 bool isATA;
                 IntPtr hIntf;
                 hIntf = common.Create_Hnadle(disk);
+                if (hIntf == IntPtr.Zero)
+                    return;
 
                 // Use identify Device to check(for ATA)
                 MemSet(identifyData, 0, 512);
@@ -183,7 +185,7 @@ namespace SSD_Scope_Commercial
             {
                 check = Do_SE();
 
-                if (check == -2)
+                if (check < 0)
                 {
                     MessageBox.Show(Rm.GetString("msg-secure-erase-failed"), "Fail",
                     MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -103,8 +103,8 @@ namespace SSD_Scope_Commercial
             string[] strArrayServerVersion = serverAppVersion.Split('.');
             string[] strArrayLocalVersion = localAppVersion.Split('.');
 
-            int serverVersionHighNumber = System.Convert.ToInt16(strArrayServerVersion[0]);
-            int localVersionHighNumber = System.Convert.ToInt16(strArrayLocalVersion[0]);
+            int serverVersionHighNumber = System.Convert.ToInt32(strArrayServerVersion[0]);
+            int localVersionHighNumber = System.Convert.ToInt32(strArrayLocalVersion[0]);
 
             if (serverVersionHighNumber > localVersionHighNumber)
             {
@@ -116,8 +116,8 @@ namespace SSD_Scope_Commercial
             }
             else
             {
-                int serverVersionMiddleNumber = System.Convert.ToInt16(strArrayServerVersion[1]);
-                int localVersionMiddleNumber = System.Convert.ToInt16(strArrayLocalVersion[1]);
+                int serverVersionMiddleNumber = System.Convert.ToInt32(strArrayServerVersion[1]);
+                int localVersionMiddleNumber = System.Convert.ToInt32(strArrayLocalVersion[1]);
                 if (serverVersionMiddleNumber > localVersionMiddleNumber)
                 {
                     return 1;
@@ -130,8 +130,8 @@ namespace SSD_Scope_Commercial
                 // high number and middle number are equal 
                 if (strArrayServerVersion.Count() > 2 && strArrayLocalVersion.Count() > 2)
                 {
-                    int serverVersionLowNumber = System.Convert.ToInt16(strArrayServerVersion[2]);
-                    int localVersionLowNumber = System.Convert.ToInt16(strArrayLocalVersion[2]);
+                    int serverVersionLowNumber = System.Convert.ToInt32(strArrayServerVersion[2]);
+                    int localVersionLowNumber = System.Convert.ToInt32(strArrayLocalVersion[2]);
                     if (serverVersionLowNumber > localVersionLowNumber)
                     {
                         return 1;
@@ -141,6 +141,8 @@ namespace SSD_Scope_Commercial
                         return -1;
                     }
                 }
+                if (strArrayServerVersion.Count() > 3 && strArrayLocalVersion.Count() > 3)
+                    return Math.Sign(System.Convert.ToInt32(strArrayServerVersion[3]) - System.Convert.ToInt32(strArrayLocalVersion[3]));
 
                 if (strArrayServerVersion.Count() == 2 && strArrayLocalVersion.Count() > 2)
                     return -1;

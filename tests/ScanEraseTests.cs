@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using SSD_Scope_Commercial;
@@ -88,10 +89,21 @@ namespace SSD_Scope.Tests
             Ui.Get<Button[]>(form, "SSD_Button")[0].PerformClick();
             Ui.Click(form, "Button_FS");
             Ui.Pump(300);
-            Assert.Equal("", Scan(form, "Button_FS"));
-            Assert.InRange(global_var.currentLBA, 1u, 62499999u);
+            // Stop, then Quick Scan at once while the stopped scan still runs: no second scan on the busy worker
+            Ui.Get<Button>(form, "Button_FS").PerformClick();
+            Assert.Equal("", Scan(form, "Button_QS"));
+            Assert.InRange(global_var.currentLBA, 1ul, 62499999ul);
             Assert.Equal("Full Scan", Ui.Get<Button>(form, "Button_FS").Text);
             Assert.True(Ui.Get<Button>(form, "Button_QS").Enabled);
+
+            // past 2^32 sectors the count goes on: a scan in steps of 2^31 sectors ends at the last LBA
+            StandIns.SetHost(Host(Drive(1, "SM2246", 8589938688)));
+            Ui.Get<Button[]>(form, "SSD_Button")[1].PerformClick();
+            BackgroundWorker worker = Ui.Get<BackgroundWorker>(form, "BGW_DS");
+            worker.DoWork -= (DoWorkEventHandler)System.Delegate.CreateDelegate(typeof(DoWorkEventHandler), form, "BGW_DS_DoWork");
+            worker.DoWork += delegate { Ui.Call(form, "Scan", 1u << 31); };
+            Assert.Equal("Pass", Scan(form, "Button_QS"));
+            Assert.Equal("Items scanned: 8589938688 / 8589938688", Ui.Get<Label>(form, "L_DS_Count").Text);
             form.Hide();
         }
 

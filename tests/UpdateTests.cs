@@ -15,11 +15,14 @@ namespace SSD_Scope.Tests
     /// </summary>
     public class UpdateTests : IDisposable
     {
-        // serials: C10001... -> WO C10001 (newer Q0905B), 00C10002... -> WO C10002 (Q0410A, the latest), Z99999... -> no WO page
+        // serials: C10001... -> WO C10001 (newer Q0905B), 00C10002... -> WO C10002 (Q0410A, the latest), Z99999... -> no WO page;
+        // firmware 20140402 is not checked on MTS400 (drive 4) only
         private const string Drives =
             "drive 0\nbus ata\nmodel Galvonia SSD370S 128GB\nserial C10001150027\nfirmware Q0410A\nsectors 250069680\ncontroller SM2246\n" +
             "drive 1\nbus ata\nmodel Galvonia SSD370S 256GB\nserial 00C100021234\nfirmware Q0410A\nsectors 500118192\ncontroller SM2246\n" +
-            "drive 2\nbus ata\nmodel Galvonia SSD370S 64GB\nserial Z99999000001\nfirmware Q0410A\nsectors 125045424\ncontroller SM2246\n";
+            "drive 2\nbus ata\nmodel Galvonia SSD370S 64GB\nserial Z99999000001\nfirmware Q0410A\nsectors 125045424\ncontroller SM2246\n" +
+            "drive 3\nbus ata\nmodel Galvonia SSD370S 128GB\nserial C10001150027\nfirmware 20140402\nsectors 250069680\ncontroller SM2246\n" +
+            "drive 4\nbus ata\nmodel MTS400\nserial C10001150027\nfirmware 20140402\nsectors 250069680\ncontroller SM2246\n";
 
         private readonly Process server;
 
@@ -82,6 +85,7 @@ namespace SSD_Scope.Tests
         {
             Form1 form = Open();
             Assert.Contains("A newer firmware is available: http://firmware.example/SSD370S_Q0905B.bin", Check(form, 0));
+            Assert.Contains("A newer firmware is available: http://firmware.example/SSD370S_Q0905B.bin", Check(form, 3));
             Assert.True(Ui.Get<TextBox>(form, "Textbox_FU_Path").Visible);
             Button start = Ui.Get<Button>(form, "Button_FU_Start");
             string folder = Path.Combine(StandIns.Root, "firmware");
@@ -112,6 +116,7 @@ namespace SSD_Scope.Tests
             Form1 form = Open();
             Check(form, 0);
             Assert.Contains("You already have the latest firmware version.", Check(form, 1));
+            Assert.Contains("You already have the latest firmware version.", Check(form, 4));
             Assert.False(Ui.Get<TextBox>(form, "Textbox_FU_Path").Visible);
             Assert.Empty(Ui.Shown);
 
