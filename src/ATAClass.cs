@@ -92,7 +92,7 @@ namespace ATA
             public byte Sector_Number_Register;
             public byte Cylinder_Low_Register;
             public byte Cylinder_High_Register;
-            public byte Devic_Register;
+            public byte Device_Register;
             public byte Command;
             public byte Reserved;
         }
@@ -208,12 +208,12 @@ namespace ATA
         /// <summary>
         /// IDENTIFY DEVICE (0xEC) through ATA pass-through into buf (512 bytes).
         /// </summary>
-        public bool idenfityDevice(IntPtr handle, ref byte[] buf)
+        public bool identifyDevice(IntPtr handle, ref byte[] buf)
         {
             TaskFile regs = new TaskFile();
             TaskFile prev = new TaskFile();
             regs.Count = 1;
-            regs.Devic_Register = 0xA0;
+            regs.Device_Register = 0xA0;
             regs.Command = 0xEC;
 
             bool result = ATACommand(handle, ref regs, ref prev, 512, ref buf, true, false, false, false);
@@ -232,7 +232,7 @@ namespace ATA
             regs.Sector_Number_Register = 1;
             regs.Cylinder_Low_Register = 0x4F;
             regs.Cylinder_High_Register = 0xC2;
-            regs.Devic_Register = 0xA0;
+            regs.Device_Register = 0xA0;
             regs.Command = 0xB0;
 
             bool result = ATACommand(handle, ref regs, ref prev, 512, ref buf, true, false, false, false);
@@ -244,7 +244,7 @@ namespace ATA
         /// <summary>
         /// IDENTIFY DEVICE through SMART_RCV_DRIVE_DATA, for drives that refuse ATA pass-through.
         /// </summary>
-        public bool idenfityDeviceUsingDFP(IntPtr handle, ref byte[] buf)
+        public bool identifyDeviceUsingDFP(IntPtr handle, ref byte[] buf)
         {
             return SMART_Receive(handle, 0x00, 0x00, 0x00, 0xEC, ref buf);
         }

@@ -245,13 +245,13 @@ namespace SSD_Scope_Commercial
                 logClass.WriteLog___LOG("Disk_init 04 driveMapping.TryGetValue");
                 if (protocol == 0)
                 {
-                    ata.idenfityDevice(hDevice, ref global_var.buf_id);
+                    ata.identifyDevice(hDevice, ref global_var.buf_id);
                     ata.ATA_SMART(hDevice, ref global_var.buf_smart);
                     logClass.WriteLog___LOG("Disk_init 05 COMMANDPROTOCOL.ATA");
                 }
                 else if (protocol == 1)
                 {
-                    ata.idenfityDeviceUsingDFP(hDevice, ref global_var.buf_id);
+                    ata.identifyDeviceUsingDFP(hDevice, ref global_var.buf_id);
                     ata.ATASMARTUsingDFP(hDevice, ref global_var.buf_smart);
                     logClass.WriteLog___LOG("Disk_init 05 COMMANDPROTOCOL.ATADFP");
                 }
@@ -440,12 +440,12 @@ namespace SSD_Scope_Commercial
             global_var.driveMapping.TryGetValue(global_var.disk_list[sel_index], out protocol_SELECTEDDEVICE);
             if (protocol_SELECTEDDEVICE == 0)
             {
-                ata.idenfityDevice(hDevice, ref global_var.buf_id);
+                ata.identifyDevice(hDevice, ref global_var.buf_id);
                 ata.ATA_SMART(hDevice, ref global_var.buf_smart);
             }
             else if (protocol_SELECTEDDEVICE == 1)
             {
-                ata.idenfityDeviceUsingDFP(hDevice, ref global_var.buf_id);
+                ata.identifyDeviceUsingDFP(hDevice, ref global_var.buf_id);
                 ata.ATASMARTUsingDFP(hDevice, ref global_var.buf_smart);
             }
             else if (protocol_SELECTEDDEVICE == 2)

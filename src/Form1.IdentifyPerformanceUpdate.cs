@@ -26,16 +26,16 @@ namespace SSD_Scope_Commercial
             string model = global_var.str_model;
             LV_DI.Items["3"].SubItems.Add(model);
 
-            string LBA48_support = "Not Supported";
+            string NCQ_Supported = "Not Supported";
             if (((id[153] & 0x01) == 0x01))
             {
-                LBA48_support = "Supported";
+                NCQ_Supported = "Supported";
             }
             else
             {
-                LBA48_support = "Not Supported";
+                NCQ_Supported = "Not Supported";
             }
-            LV_DI.Items["4"].SubItems.Add(LBA48_support);
+            LV_DI.Items["4"].SubItems.Add(NCQ_Supported);
 
 
             string ATA_Version = "Support ATA/ATAPI-";
@@ -62,30 +62,30 @@ namespace SSD_Scope_Commercial
             }
             LV_DI.Items["5"].SubItems.Add(ATA_Version);
 
-            string S_Supported = "";
-            string S_Supported_2 = "";
-            string S_Enabled = "";
-            string S_Enabled_2 = "";
+            string SMART_Supported = "";
+            string Security_Supported = "";
+            string SMART_Enabled = "";
+            string Security_Enabled = "";
 
             if ((((id[167] & 0x40) == 0x40) && ((id[167] & 0x80) == 0x00))
                 && (((id[169] & 0x40) == 0x40) && ((id[169] & 0x80) == 0x00)))
             {
                 if (((id[164] & 0x01) == 0x01))
                 {
-                    S_Supported = "Supported";
+                    SMART_Supported = "Supported";
                 }
                 else
                 {
-                    S_Supported = "Not Supported";
+                    SMART_Supported = "Not Supported";
                 }
 
                 if (((id[164] & 0x02) == 0x02))
                 {
-                    S_Supported_2 = "Supported";
+                    Security_Supported = "Supported";
                 }
                 else
                 {
-                    S_Supported_2 = "Not Supported";
+                    Security_Supported = "Not Supported";
                 }
             }
 
@@ -93,48 +93,48 @@ namespace SSD_Scope_Commercial
             {
                 if (((id[170] & 0x01) == 0x01))
                 {
-                    S_Enabled = "Enabled";
+                    SMART_Enabled = "Enabled";
                 }
                 else
                 {
-                    S_Enabled = "Disabled";
+                    SMART_Enabled = "Disabled";
                 }
 
                 if (((id[170] & 0x02) == 0x02))
                 {
-                    S_Enabled_2 = "Enabled";
+                    Security_Enabled = "Enabled";
                 }
                 else
                 {
-                    S_Enabled_2 = "Disabled";
+                    Security_Enabled = "Disabled";
                 }
             }
 
-            LV_DI.Items["6"].SubItems.Add(S_Supported + "/" + S_Enabled);
-            LV_DI.Items["7"].SubItems.Add(S_Supported_2 + "/" + S_Enabled_2);
+            LV_DI.Items["6"].SubItems.Add(SMART_Supported + "/" + SMART_Enabled);
+            LV_DI.Items["7"].SubItems.Add(Security_Supported + "/" + Security_Enabled);
 
-            string s_r_information = "";
-            string s_r_information_a = "";
+            string APM_Supported = "";
+            string APM_Enabled = "";
 
             if (((id[166] & 0x08) == 0x08))
             {
-                s_r_information = "Supported";
+                APM_Supported = "Supported";
             }
             else
             {
-                s_r_information = "Not Supported";
+                APM_Supported = "Not Supported";
             }
 
             if (((id[172] & 0x08) == 0x08))
             {
-                s_r_information_a = "Enabled";
+                APM_Enabled = "Enabled";
             }
             else
             {
-                s_r_information_a = "Disabled";
+                APM_Enabled = "Disabled";
             }
 
-            LV_DI.Items["8"].SubItems.Add("" + s_r_information + "/" + s_r_information_a + "");
+            LV_DI.Items["8"].SubItems.Add(APM_Supported + "/" + APM_Enabled);
 
             #region Interface and Transfer Mode
 
@@ -147,22 +147,22 @@ namespace SSD_Scope_Commercial
             LV_DI.Items["9"].SubItems.Add(interface_kind);
 
 
-            string Status_DevSleep_Feature = "";
+            string TRIM_Supported = "";
             if (((id[338] & 0x01) == 0x01))
             {
-                Status_DevSleep_Feature = "Supported";
+                TRIM_Supported = "Supported";
             }
             else
             {
-                Status_DevSleep_Feature = "Not Supported";
+                TRIM_Supported = "Not Supported";
             }
 
             if (global_var.str_controller == "SMI2242" || global_var.str_controller == "SMI2235")
             {
-                Status_DevSleep_Feature = "Not Supported";
+                TRIM_Supported = "Not Supported";
             }
 
-            LV_DI.Items["10"].SubItems.Add(Status_DevSleep_Feature);
+            LV_DI.Items["10"].SubItems.Add(TRIM_Supported);
             GetTransferMode(id);
             #endregion
 

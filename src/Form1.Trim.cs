@@ -274,7 +274,7 @@ namespace SSD_Scope_Commercial
             for (int volumeIndex = 0; volumeIndex < volumeList.Count && global_var.TRIM_isCancel == 0; volumeIndex++)
             {
                 string volumePath = @"\\.\" + volumeList[volumeIndex] + @":";
-                IntPtr volumeHandle = common.Create_Hnadle(volumePath);
+                IntPtr volumeHandle = common.Create_Handle(volumePath);
                 if (volumeHandle == IntPtr.Zero) { continue; }
 
                 IntPtr volumeInfoBuffer = trim.getVolumeInfo(volumeList[volumeIndex], volumeHandle);
@@ -323,7 +323,7 @@ namespace SSD_Scope_Commercial
                                 }
                             }
 
-                            trim.senfTRIMCommand(volumeHandle, arrayLBA);
+                            trim.sendTRIMCommand(volumeHandle, arrayLBA);
 
                             //TRIM/Clean up progress
                             if (global_var.TRIM_isCancel == 0)
@@ -331,7 +331,7 @@ namespace SSD_Scope_Commercial
                                 tResult.action = TRIMACTION.TRIMPROGRESS;
                                 tResult.progressMaxValue = volumeInfo.bitmapArray.Length;
                                 int currentClusterPosition = (int)((startLBA - volumeInfo.startOffset) / volumeInfo.sectorPerCluster);
-                                tResult.progressVaule = currentClusterPosition;
+                                tResult.progressValue = currentClusterPosition;
                                 tResult.volumeCount = volumeList.Count;
                                 tResult.currentVolumeIndex = volumeIndex + 1;
                                 worker.ReportProgress(0, tResult);
@@ -346,7 +346,7 @@ namespace SSD_Scope_Commercial
                     {
                         tResult.action = TRIMACTION.TRIMPROGRESS;
                         tResult.progressMaxValue = volumeInfo.bitmapArray.Length;
-                        tResult.progressVaule = endClusterPos;
+                        tResult.progressValue = endClusterPos;
                         tResult.volumeCount = volumeList.Count;
                         tResult.currentVolumeIndex = volumeIndex + 1;
                         worker.ReportProgress(0, tResult);
@@ -457,7 +457,7 @@ namespace SSD_Scope_Commercial
                     continue;
 
                 string phy_disk = global_var.disk_list[i].Substring(0, common.Find_Index(global_var.disk_list[i], "-"));
-                IntPtr hDevice = common.Create_Hnadle(phy_disk);
+                IntPtr hDevice = common.Create_Handle(phy_disk);
                 if (hDevice == IntPtr.Zero)
                     continue;
 

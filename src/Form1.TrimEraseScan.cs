@@ -28,7 +28,7 @@ namespace SSD_Scope_Commercial
             }
             else if (tr.action == TRIMACTION.TRIMPROGRESS)
             {
-                double progress = tr.progressVaule * 100d / tr.progressMaxValue;
+                double progress = tr.progressValue * 100d / tr.progressMaxValue;
 
                 progress = progress / tr.volumeCount;
                 progress += (100d / tr.volumeCount) * (tr.currentVolumeIndex - 1);
@@ -401,17 +401,17 @@ namespace SSD_Scope_Commercial
                         Ready_Do_SE_isOK = true;
 
                         //Get ID
-                        IntPtr ide = common.Create_Hnadle(disk_path);
+                        IntPtr ide = common.Create_Handle(disk_path);
                         Page_SE.MemSet(ID, 0, 512);
                         int diskMapping = 0;
                         global_var.driveMapping.TryGetValue(global_var.disk_list[sel_index], out diskMapping);
                         if (diskMapping == 0)
                         {
-                            ata.idenfityDevice(ide, ref ID);
+                            ata.identifyDevice(ide, ref ID);
                         }
                         else if (diskMapping == 1)
                         {
-                            ata.idenfityDeviceUsingDFP(ide, ref ID);
+                            ata.identifyDeviceUsingDFP(ide, ref ID);
                         }
                         else if (diskMapping == 2)
                         {
@@ -572,8 +572,8 @@ namespace SSD_Scope_Commercial
         {
             int ph_num = -1;
             string model = global_var.str_model;
-            string test = global_var.phy_disk.Substring(@"\\.\physicaldrive".Length);
-            ph_num = Convert.ToInt16(test);
+            string str_phy_num = global_var.phy_disk.Substring(@"\\.\physicaldrive".Length);
+            ph_num = Convert.ToInt16(str_phy_num);
             string message;
 
             if (se.Check_System(ph_num) == false)
@@ -867,7 +867,7 @@ namespace SSD_Scope_Commercial
             logClass.WriteLog___LOG("Scan " + global_var.phy_disk + " blockSize " + blockSize.ToString());
             global_var.currentLBA = 0;
             global_var.DS_Error = "";
-            IntPtr hDevice = common.Create_Hnadle(global_var.phy_disk);
+            IntPtr hDevice = common.Create_Handle(global_var.phy_disk);
             if (hDevice == IntPtr.Zero)
             {
                 global_var.DS_Error = "Cannot open " + global_var.phy_disk;

@@ -78,7 +78,7 @@ namespace SSD_Scope_Commercial
         public struct TRIMResult
         {
             public int progressMaxValue;
-            public int progressVaule;
+            public int progressValue;
             public int volumeCount;
             public int currentVolumeIndex;
             public TRIMACTION action;

@@ -18,7 +18,7 @@ namespace SSD_Scope_Commercial
             tfr.Sector_Number_Register = (byte)((LBA) & 0xFF);
             tfr.Cylinder_Low_Register = (byte)((LBA >> 8) & 0xFF);
             tfr.Cylinder_High_Register = (byte)((LBA >> 16) & 0xFF);
-            tfr.Devic_Register = (byte)(0x40 | ((LBA >> 24) & 0x0F));
+            tfr.Device_Register = (byte)(0x40 | ((LBA >> 24) & 0x0F));
             tfr.Command = 0xC8;
             tfr.Reserved = 0x00;
             if (ext48)
@@ -27,7 +27,7 @@ namespace SSD_Scope_Commercial
                 tfw.Sector_Number_Register = (byte)((LBA >> 24) & 0xFF);
                 tfw.Cylinder_Low_Register = (byte)((LBA >> 32) & 0xFF);
                 tfw.Cylinder_High_Register = (byte)((LBA >> 40) & 0xFF);
-                tfr.Devic_Register = 0x40;
+                tfr.Device_Register = 0x40;
                 tfr.Command = 0x25;
             }
 

@@ -117,8 +117,8 @@ namespace SSD_Scope_Commercial
             Common_Function common = new Common_Function();
             string SN = global_var.str_SN;
             string search = "";
-            string modelName = global_var.str_FW;
-            string cmpFW = global_var.str_model;
+            string FW = global_var.str_FW;
+            string model = global_var.str_model;
             string shakingTestSel = "";
             string UartSel = "";
 
@@ -141,9 +141,9 @@ namespace SSD_Scope_Commercial
             }
             else if (length == 20)
             {
-                if (cmpFW == "TS64GSSD720" || cmpFW == "TS128GSSD720" || cmpFW == "TS256GSSD720" || cmpFW == "TS512GSSD720" ||
-                    cmpFW == "TS64GSSD320" || cmpFW == "TS128GSSD320" || cmpFW == "TS256GSSD320" ||
-                    cmpFW == "TS64GMSA720" || cmpFW == "TS128GMSA720" || cmpFW == "TS256GMSA720")
+                if (model == "TS64GSSD720" || model == "TS128GSSD720" || model == "TS256GSSD720" || model == "TS512GSSD720" ||
+                    model == "TS64GSSD320" || model == "TS128GSSD320" || model == "TS256GSSD320" ||
+                    model == "TS64GMSA720" || model == "TS128GMSA720" || model == "TS256GMSA720")
                 {//wno
                     search = SN.Substring(0, 6);
                 }
@@ -158,14 +158,14 @@ namespace SSD_Scope_Commercial
             }
            
 
-            if ((cmpFW.CompareTo("MTS400") == 0 || 
-                 cmpFW.CompareTo("MTS600") == 0 || 
-                 cmpFW.CompareTo("MTS800") == 0 || 
-                 cmpFW.CompareTo("SSD370") == 0 || 
-                 cmpFW.CompareTo("HSD370") == 0 || 
-                 cmpFW.CompareTo("MSA370") == 0) && 
-                (modelName == "20140402" || 
-                 modelName == "20140516"))
+            if ((model.CompareTo("MTS400") == 0 || 
+                 model.CompareTo("MTS600") == 0 || 
+                 model.CompareTo("MTS800") == 0 || 
+                 model.CompareTo("SSD370") == 0 || 
+                 model.CompareTo("HSD370") == 0 || 
+                 model.CompareTo("MSA370") == 0) && 
+                (FW == "20140402" || 
+                 FW == "20140516"))
             {
                 ;
             }
@@ -188,7 +188,7 @@ namespace SSD_Scope_Commercial
                 count = common.Find_Index(datas[3], "=");
                 string cmpVer = datas[3].Remove(0, count + 1);
 
-                if (cmpVer == modelName || cmpVer == "")
+                if (cmpVer == FW || cmpVer == "")
                 {
                     return;
                 }

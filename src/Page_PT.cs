@@ -53,14 +53,14 @@ namespace SSD_Scope_Commercial
         public Boolean initPT(string phy_disk)
         {
             string driveLetter = "";
-            Int32 get_phy_num =-1;
-            string enter_phy_num = phy_disk.Substring(@"\\.\physicaldrive".Length);
-            get_phy_num  = Convert.ToInt16(enter_phy_num);
+            Int32 phy_num =-1;
+            string str_phy_num = phy_disk.Substring(@"\\.\physicaldrive".Length);
+            phy_num  = Convert.ToInt16(str_phy_num);
             testFilePath = "";
 
             for (char x = 'C'; x <= 'Z'; x++)
             {
-                if (common.Get_Phy_num(x) == get_phy_num)
+                if (common.Get_Phy_num(x) == phy_num)
                 {
                     driveLetter = (x) + ":\\";
                     ulong qwFreeBytesToCaller ,qwAvailBytes, qwTotalBytes;

@@ -68,7 +68,7 @@ namespace SSD_Scope_Commercial
             RegsIn.Cylinder_High_Register = 0xc2;
             RegsIn.Command = 0xb0;
 
-            IntPtr hDevice = common.Create_Hnadle(disk);
+            IntPtr hDevice = common.Create_Handle(disk);
             if (hDevice == IntPtr.Zero)
                 return -1;
             
@@ -104,9 +104,9 @@ namespace SSD_Scope_Commercial
             string msg;
             int count=0;
             string disk = global_var.phy_disk;
-            string get_phy_num = global_var.phy_disk.Substring(@"\\.\physicaldrive".Length);
+            string str_phy_num = global_var.phy_disk.Substring(@"\\.\physicaldrive".Length);
             int phy_disk_num =-1;
-            phy_disk_num  = Convert.ToInt16(get_phy_num);
+            phy_disk_num  = Convert.ToInt16(str_phy_num);
             String model = global_var.str_model;
             count=0;
             while (loop == 8)
@@ -149,13 +149,13 @@ namespace SSD_Scope_Commercial
                 
                 bool isATA;
                 IntPtr hIntf;
-                hIntf = common.Create_Hnadle(disk);
+                hIntf = common.Create_Handle(disk);
                 if (hIntf == IntPtr.Zero)
                     return;
 
                 // Use identify Device to check(for ATA)
                 MemSet(identifyData, 0, 512);
-                ata.idenfityDevice(hIntf, ref identifyData);
+                ata.identifyDevice(hIntf, ref identifyData);
                 isATA = false;
                 for (Int32 i = 54; i < 93; i++)
                 {
@@ -169,7 +169,7 @@ namespace SSD_Scope_Commercial
                 {
                     // Identify failed with IDE_COMMMAND_IDENTIFY but may be ATA only
                     // Call Identify Device using IDE_COMMMAND_IDENTIFY_FOR_DEIVCE
-                    ata.idenfityDeviceUsingDFP(hIntf, ref identifyData);
+                    ata.identifyDeviceUsingDFP(hIntf, ref identifyData);
                 }
                 ATAClass.CloseHandle(hIntf);
 

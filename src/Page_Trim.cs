@@ -223,7 +223,7 @@ namespace SSD_Scope_Commercial
         /// <summary>
         /// ATA DATA SET MANAGEMENT (0x06) with TRIM (features bit 0): the 64 ranges in one 512-byte block.
         /// </summary>
-        public bool senfTRIMCommand(IntPtr handle, LBA_RANGE_ENTRY[] ranges)
+        public bool sendTRIMCommand(IntPtr handle, LBA_RANGE_ENTRY[] ranges)
         {
             byte[] block = new byte[512];
             int entrySize = Marshal.SizeOf(typeof(LBA_RANGE_ENTRY));
@@ -245,7 +245,7 @@ namespace SSD_Scope_Commercial
             ATAClass.TaskFile prev = new ATAClass.TaskFile();
             regs.Feature = 0x01;            // TRIM
             regs.Count = 0x01;              // one 512-byte block
-            regs.Devic_Register = 0x40;     // LBA
+            regs.Device_Register = 0x40;     // LBA
             regs.Command = 0x06;            // DATA SET MANAGEMENT
 
             bool result = ata.ATACommand(handle, ref regs, ref prev, 512, ref block, false, true, true, false);

@@ -83,7 +83,7 @@ namespace SSD_Scope.Tests
             Assert.Equal("Fail (LBA 16777300 Error 1000000)", Scan(form, "Button_QS"));
             // past 2^28 sectors READ DMA EXT: the 28-bit command would read LBAs 12644-12899 instead
             StandIns.SetHost(Host(Drive(1, "SM2246", 268461056, "bad 268448256\n")));
-            System.IntPtr drive1 = new Common_Function().Create_Hnadle(@"\\.\physicaldrive1");
+            System.IntPtr drive1 = new Common_Function().Create_Handle(@"\\.\physicaldrive1");
             Assert.Equal(1000000, new Page_DS().ReadDMA(drive1, 268448100, new byte[256 * 512], 256 * 512));
 
             Ui.Get<Button[]>(form, "SSD_Button")[0].PerformClick();
