@@ -627,7 +627,7 @@ namespace SSD_Scope_Commercial
             
             if (appWin != IntPtr.Zero)
             {
-                PostMessage(appWin, 0x0010 , IntPtr.Zero, IntPtr.Zero);
+                PostMessage(appWin, WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
                 Thread.Sleep(500);
                 appWin = IntPtr.Zero;
             }
@@ -645,7 +645,7 @@ namespace SSD_Scope_Commercial
             Application.DoEvents();
             for (; count < menu_btn.Count; count++)
             {
-                if (count == 0)
+                if (count == (int)Page.DI)
                 {
                     menu_btn[count].Image = GUI.highlight_button_34;
                     menu_btn[count].ForeColor = Color.Black;
@@ -683,7 +683,7 @@ namespace SSD_Scope_Commercial
             LV_DI.Items.Add("12", Rm.GetString("serial-ata-capabilities"), 0);
             LV_DI.Font = new Font("Calibri", (float)(10 / DPIRatio));
             parse_IDbuf(buf_id);
-            tabControl1.SelectedIndex = 0;
+            tabControl1.SelectedIndex = COMMANDPAGE.PAGE_DISKINFO;
             global_var.Page = COMMANDPAGE.PAGE_DISKINFO;   // DI
         }
 

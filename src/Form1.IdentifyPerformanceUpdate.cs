@@ -244,7 +244,7 @@ namespace SSD_Scope_Commercial
 
             for (int menu_index = 0; menu_index < menu_btn.Count; menu_index++)
             {
-                if (menu_index == 2)
+                if (menu_index == (int)Page.PT)
                 {
                     menu_btn[menu_index].Image = GUI.highlight_button_34;
                     menu_btn[menu_index].ForeColor = Color.Black;
@@ -302,7 +302,7 @@ namespace SSD_Scope_Commercial
             label_Progress.Text = "";
             Button_StartTesting.Visible = true;
 
-            tabControl1.SelectedIndex = 2;
+            tabControl1.SelectedIndex = COMMANDPAGE.PAGE_Testing;
             global_var.Page = COMMANDPAGE.PAGE_Testing;
         }
 
@@ -502,7 +502,7 @@ namespace SSD_Scope_Commercial
 
             for (int menu_index = 0; menu_index < menu_btn.Count; menu_index++)
             {
-                if (menu_index == 5)
+                if (menu_index == (int)Page.FU)
                 {
                     menu_btn[menu_index].Image = GUI.highlight_button_34;
                     menu_btn[menu_index].ForeColor = Color.Black;
@@ -543,7 +543,7 @@ namespace SSD_Scope_Commercial
             L_PBar_FU.Visible = false;
             L_FU_Alert.Visible = false;
 
-            tabControl1.SelectedIndex = 5;
+            tabControl1.SelectedIndex = COMMANDPAGE.PAGE_FWUPDATE;
             global_var.Page = COMMANDPAGE.PAGE_FWUPDATE;
 
             if (BGW_FU_Check.IsBusy == false)

@@ -32,7 +32,7 @@ namespace SSD_Scope_Commercial
 
             for (int menu_index = 0; menu_index < menu_btn.Count; menu_index++)
             {
-                if (menu_index == 1)
+                if (menu_index == (int)Page.SI)
                 {
                     menu_btn[menu_index].Image = GUI.highlight_button_34;
                     menu_btn[menu_index].ForeColor = Color.Black;
@@ -301,8 +301,8 @@ namespace SSD_Scope_Commercial
 
             LV_SI.Font = new Font("Calibri", 10f / DPIRatio);
 
-            tabControl1.SelectedIndex = 1;
-            global_var.Page = 1;
+            tabControl1.SelectedIndex = COMMANDPAGE.PAGE_SMARTINFO;
+            global_var.Page = COMMANDPAGE.PAGE_SMARTINFO;
 
         quick: return;
         }
@@ -330,7 +330,7 @@ namespace SSD_Scope_Commercial
 
             for (int menu_index = 0; menu_index < menu_btn.Count; menu_index++)
             {
-                if (menu_index == 7)
+                if (menu_index == (int)Page.Health)
                 {
                     menu_btn[menu_index].Image = GUI.highlight_button_34;
                     menu_btn[menu_index].ForeColor = Color.Black;
@@ -386,7 +386,7 @@ namespace SSD_Scope_Commercial
                 L_PBar_Health.Visible = true;
             }
 
-            tabControl1.SelectedIndex = 7;
+            tabControl1.SelectedIndex = COMMANDPAGE.PAGE_SMARTNOTICE;
             global_var.Page = COMMANDPAGE.PAGE_SMARTNOTICE;
 
         quick: return;

@@ -33,7 +33,7 @@ namespace SSD_Scope_Commercial
 
             for (int menu_index = 0; menu_index < menu_btn.Count; menu_index++)
             {
-                if (menu_index == 6)
+                if (menu_index == (int)Page.Trim)
                 {
                     menu_btn[menu_index].Image = GUI.highlight_button_34;
                     menu_btn[menu_index].ForeColor = Color.Black;
@@ -161,8 +161,8 @@ namespace SSD_Scope_Commercial
                 displayForceTrimObject(false);
             }
 
-            tabControl1.SelectedIndex = 6;
-            global_var.Page = 6;
+            tabControl1.SelectedIndex = COMMANDPAGE.PAGE_TRIM;
+            global_var.Page = COMMANDPAGE.PAGE_TRIM;
 
         quick: return;
         }
@@ -191,9 +191,9 @@ namespace SSD_Scope_Commercial
         private void Button_Set_Trim_Click(object sender, EventArgs e)
         {
             if (Button_Set_Trim.Text == Rm.GetString("enable"))
-                trim.Set_Trim(0);
+                trim.Set_Trim((int)Trim_Status.Enable);
             else if (Button_Set_Trim.Text == Rm.GetString("disable"))
-                trim.Set_Trim(1);
+                trim.Set_Trim((int)Trim_Status.Disable);
 
             Detect_trim();
         }

@@ -118,8 +118,8 @@ namespace SSD_Scope_Commercial
                     MessageBox.Show(strTemp, "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                     //跳到下一个硬盘
-                    tabControl1.SelectedIndex = 4;
-                    global_var.Page = 4;
+                    tabControl1.SelectedIndex = COMMANDPAGE.PAGE_SECURITY_ERASE;
+                    global_var.Page = COMMANDPAGE.PAGE_SECURITY_ERASE;
                     int index = (sel_index + 1) % SSD_Button.Length;
                     SSD_Button[index].PerformClick();
                 }
@@ -127,13 +127,13 @@ namespace SSD_Scope_Commercial
                 {
                     if (appWin != IntPtr.Zero)
                     {
-                        PostMessage(appWin, 0x10, IntPtr.Zero, IntPtr.Zero);
+                        PostMessage(appWin, WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
                         Thread.Sleep(500);
                         appWin = IntPtr.Zero;
                     }
                     for (int i = 0; i < menu_btn.Count; i++)
                     {
-                        if (i == 4)
+                        if (i == (int)Page.SE)
                         {
                             menu_btn[i].Image = GUI.highlight_button_34;
                             menu_btn[i].ForeColor = Color.Black;
@@ -176,7 +176,7 @@ namespace SSD_Scope_Commercial
                     Button_FE.Font = new Font("Calibri", 11.25f / DPIRatio);
                     L_SE_Timer.Font = new Font("Calibri", 11.25f / DPIRatio);
 
-                    if (global_var.SE_Support == 0)
+                    if (global_var.SE_Support == (int)Secure_Erase_Support.Standard)
                     {
                         if (common.Find_Substring(OS_version, "Windows 8") || common.Find_Substring(OS_version, "Windows 8.1"))
                         {
@@ -202,7 +202,7 @@ namespace SSD_Scope_Commercial
                         }
 
                     }
-                    else if (global_var.SE_Support == 1)
+                    else if (global_var.SE_Support == (int)Secure_Erase_Support.Vendor)
                     {
                         Button_QE.Visible = true;
                         Button_FE.Visible = true;
@@ -213,7 +213,7 @@ namespace SSD_Scope_Commercial
                         L_SE_Notify.Location = new Point(Button_QE.Location.X - 20, Button_QE.Location.Y + Button_QE.Size.Height + 25);
                         L_SE_Timer.Location = new Point(Button_QE.Location.X, L_SE_Notify.Location.Y + L_SE_Notify.Size.Height + 25);
                     }
-                    else if (global_var.SE_Support == 2)
+                    else if (global_var.SE_Support == (int)Secure_Erase_Support.Not_Support)
                     {
                         Button_QE.Visible = false;
                         Button_FE.Visible = false;
@@ -223,8 +223,8 @@ namespace SSD_Scope_Commercial
                         L_SE_Notify.Location = new Point(10, 25);
                         L_SE_Notify.Font = new Font("Calibri", 11.25f / DPIRatio, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
                     }
-                    tabControl1.SelectedIndex = 4;
-                    global_var.Page = 4;
+                    tabControl1.SelectedIndex = COMMANDPAGE.PAGE_SECURITY_ERASE;
+                    global_var.Page = COMMANDPAGE.PAGE_SECURITY_ERASE;
                 }
             }
         }
@@ -237,20 +237,20 @@ namespace SSD_Scope_Commercial
                 case "SM2246":
                 case "TS6500":
                 case "SMI2246XT":
-                    SE_type = 0;
+                    SE_type = (int)Secure_Erase_Support.Standard;
                     break;
                 case "JMF612":
                 case "JMF616":
                 case "SMI2235":
-                    SE_type = 1;
+                    SE_type = (int)Secure_Erase_Support.Vendor;
                     break;
                 default:
                     if (common.Find_Substring(model, "SSD720") || common.Find_Substring(model, "MSA720") || common.Find_Substring(model, "SSD320") == true)
-                        SE_type = 0;
+                        SE_type = (int)Secure_Erase_Support.Standard;
                     else if (common.Find_Substring(fw, "120308E") || common.Find_Substring(fw, "120820E") || common.Find_Substring(fw, "121203") || common.Find_Substring(fw, "120518E") || common.Find_Substring(fw, "130411"))
-                        SE_type = 1;
+                        SE_type = (int)Secure_Erase_Support.Vendor;
                     else
-                        SE_type = 2;
+                        SE_type = (int)Secure_Erase_Support.Not_Support;
                     break;
             }
 
@@ -285,11 +285,11 @@ namespace SSD_Scope_Commercial
             String CTL = global_var.str_controller;
             String FW = global_var.str_FW;
             String model = global_var.str_model;
-            if (global_var.SE_Type == 0)
+            if (global_var.SE_Type == (int)Erase_Type.Standard)
             {
                 ret = se.Do_SE();
             }
-            else if (global_var.SE_Type == 1)
+            else if (global_var.SE_Type == (int)Erase_Type.Quick)
             {
                 if (common.Find_Substring(CTL, "SMI") || common.Find_Substring(CTL, "SM"))
                     command = 0xE4;
@@ -301,20 +301,20 @@ namespace SSD_Scope_Commercial
 
                 ret = se.Vendor_SE(command);
             }
-            else if (global_var.SE_Type == 2)
+            else if (global_var.SE_Type == (int)Erase_Type.Full)
             {
                 command = 0xe3;
                 ret = se.Vendor_SE(command); ;
             }
             if (ret < 0)
             {
-                timer_enable(4, false);
+                timer_enable(COMMANDPAGE.PAGE_SECURITY_ERASE, false);
 
                 MessageBox.Show(Rm.GetString("msg-secure-erase-failed"), "Failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             else if (ret == 0)
             {
-                timer_enable(4, false);
+                timer_enable(COMMANDPAGE.PAGE_SECURITY_ERASE, false);
 
                 if (MessageBox.Show(Rm.GetString("msg-secure-erase-complete.-please-close-all-applic"), "Successful", MessageBoxButtons.OK, MessageBoxIcon.None) == DialogResult.OK)
                 {
@@ -325,7 +325,7 @@ namespace SSD_Scope_Commercial
             }
             else
             {
-                timer_enable(4, false);
+                timer_enable(COMMANDPAGE.PAGE_SECURITY_ERASE, false);
             }
         }
 
@@ -357,7 +357,7 @@ namespace SSD_Scope_Commercial
             {
                 SSD_Button[i].Enabled = true;
             }
-            if (global_var.SE_Type == 0)
+            if (global_var.SE_Type == (int)Erase_Type.Standard)
             {
                 Button_FE.Visible = false;
             }
@@ -371,7 +371,7 @@ namespace SSD_Scope_Commercial
         {
             Button_QE.BackgroundImage = GUI.button_CLICK;
             Button_QE.ForeColor = Color.Black;
-            int ATA_SE_status = 8;
+            int ATA_SE_status = (int)Page_SE.Security_Status.Security_Frozen;
             int SecurityStatus;
             String disk_path = global_var.phy_disk;
             byte[] ID = new byte[512];
@@ -380,14 +380,14 @@ namespace SSD_Scope_Commercial
             bool Ready_Do_SE_isOK = false;
 
             bool isOK;
-            if (global_var.SE_Support == 0)
+            if (global_var.SE_Support == (int)Secure_Erase_Support.Standard)
             {
-                global_var.SE_Type = 0;
+                global_var.SE_Type = (int)Erase_Type.Standard;
                 isOK = Ready_Do_SE();
                 if (isOK == true)
                 {
                     int count = 0;
-                    while (ATA_SE_status == 8) //若回传是Frozen，则重新读ATA ID寄存器再判断
+                    while (ATA_SE_status == (int)Page_SE.Security_Status.Security_Frozen) //若回传是Frozen，则重新读ATA ID寄存器再判断
                     {
                         if (count > 0)
                         {
@@ -454,19 +454,19 @@ namespace SSD_Scope_Commercial
                         {
                             switch (ATA_SE_status)
                             {
-                                case 16:
+                                case (int)Page_SE.Security_Status.Security_Expired:
                                     message = "Security_Expired";
                                     break;
-                                case 8:
+                                case (int)Page_SE.Security_Status.Security_Frozen:
                                     message = "Security_Frozen";
                                     break;
-                                case 4:
+                                case (int)Page_SE.Security_Status.Security_Locked:
                                     message = "Security_Locked";
                                     break;
-                                case 2:
+                                case (int)Page_SE.Security_Status.Security_Enabled:
                                     message = "Security_Enabled";
                                     break;
-                                case 1:
+                                case (int)Page_SE.Security_Status.Security_Unsupported:
                                     message = "Security_Unsupported";
                                     break;
                             }
@@ -488,9 +488,9 @@ namespace SSD_Scope_Commercial
                     Button_QE.ForeColor = Color.White;
                 }
             }
-            else if(global_var.SE_Support == 1)
+            else if(global_var.SE_Support == (int)Secure_Erase_Support.Vendor)
             {
-                global_var.SE_Type = 1;
+                global_var.SE_Type = (int)Erase_Type.Quick;
 
                 isOK = Ready_Do_SE();
                 if (isOK == true)
@@ -532,7 +532,7 @@ namespace SSD_Scope_Commercial
             Button_FE.BackgroundImage = GUI.button_CLICK;
             Button_FE.ForeColor = Color.Black;
 
-            global_var.SE_Type = 2;
+            global_var.SE_Type = (int)Erase_Type.Full;
             bool isOK = Ready_Do_SE();
             if (isOK == true)
             {
@@ -638,8 +638,8 @@ namespace SSD_Scope_Commercial
                     MessageBox.Show(strTemp, "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                     //跳到下一个硬盘
-                    tabControl1.SelectedIndex = 3;
-                    global_var.Page = 3;
+                    tabControl1.SelectedIndex = COMMANDPAGE.PAGE_DEVICE_SELF_TEST;
+                    global_var.Page = COMMANDPAGE.PAGE_DEVICE_SELF_TEST;
                     int index = (sel_index + 1) % SSD_Button.Length;
                     SSD_Button[index].PerformClick();
                 }
@@ -648,13 +648,13 @@ namespace SSD_Scope_Commercial
 
                     if (appWin != IntPtr.Zero)
                     {
-                        PostMessage(appWin, 0x10, IntPtr.Zero, IntPtr.Zero);
+                        PostMessage(appWin, WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
                         Thread.Sleep(500);
                         appWin = IntPtr.Zero;
                     }
                     for (int i = 0; i < menu_btn.Count; i++)
                     {
-                        if (i == 3)
+                        if (i == (int)Page.DS)
                         {
                             menu_btn[i].Image = GUI.highlight_button_34;
                             menu_btn[i].ForeColor = Color.Black;
@@ -723,8 +723,8 @@ namespace SSD_Scope_Commercial
                         L_DS_Timer.Font = new Font("Calibri", 11.25f / DPIRatio);
                         L_DS_Result.Font = new Font("Calibri", 11.25f / DPIRatio, FontStyle.Bold);
                     }
-                    tabControl1.SelectedIndex = 3;
-                    global_var.Page = 3;
+                    tabControl1.SelectedIndex = COMMANDPAGE.PAGE_DEVICE_SELF_TEST;
+                    global_var.Page = COMMANDPAGE.PAGE_DEVICE_SELF_TEST;
                 }
             }
         }
@@ -742,7 +742,7 @@ namespace SSD_Scope_Commercial
                 L_DS_Result.Visible = false;
                 Button_QS.Text = Rm.GetString("stop");
                 Button_FS.Enabled = false;
-                global_var.DS_Type = 0;
+                global_var.DS_Type = (int)Scan_Type.Quick;
                 Button_DI.Enabled = false;
                 Button_SI.Enabled = false;
                 Button_PT.Enabled = false;
@@ -788,7 +788,7 @@ namespace SSD_Scope_Commercial
                 L_DS_Result.Visible = false;
                 Button_FS.Text = Rm.GetString("stop");
                 Button_QS.Enabled = false;
-                global_var.DS_Type = 1;
+                global_var.DS_Type = (int)Scan_Type.Full;
                 Button_DI.Enabled = false;
                 Button_SI.Enabled = false;
                 Button_PT.Enabled = false;
@@ -844,11 +844,11 @@ namespace SSD_Scope_Commercial
         private void BGW_DS_DoWork(object sender, DoWorkEventArgs e) //Do the works, repeatly send progress change to progress changed function
         {
             UInt32 blockSize = 0;
-            if (global_var.DS_Type == 0)
+            if (global_var.DS_Type == (int)Scan_Type.Quick)
             {
                 blockSize = 100;
             }
-            else if (global_var.DS_Type == 1)
+            else if (global_var.DS_Type == (int)Scan_Type.Full)
             {
                 blockSize = 1;
             }

@@ -788,7 +788,7 @@ namespace SSD_Scope_Commercial
         {
             for (int menu_index = 0; menu_index < menu_btn.Count; menu_index++)
             {
-                if (menu_index == 8)
+                if (menu_index == (int)Page.SC)
                 {
                     menu_btn[menu_index].Image = GUI.highlight_button_34;
                     menu_btn[menu_index].ForeColor = Color.Black;

@@ -98,7 +98,7 @@ namespace SSD_Scope_Commercial
         {
             Byte[] identifyData = new byte[512];
             int secSecurityState ;
-            int loop =8;
+            int loop = (int)Security_Status.Security_Frozen;
             int check;
             string statemsg="";
             string msg;
@@ -109,7 +109,7 @@ namespace SSD_Scope_Commercial
             phy_disk_num  = Convert.ToInt16(str_phy_num);
             String model = global_var.str_model;
             count=0;
-            while (loop == 8)
+            while (loop == (int)Security_Status.Security_Frozen)
             {
                 if (count > 0)
                 {
@@ -462,7 +462,7 @@ namespace SSD_Scope_Commercial
                 if ((status & 8) > 0)
                 {
 
-                    result = 8;
+                    result = (int)Security_Status.Security_Frozen;
                     MessageBox.Show(Rm.GetString("msg-disk-in-frozen-state") + "\n\n"
                         + Rm.GetString("important") + "\n"
                         + Rm.GetString("msg-to-prevent-the-danger-of-esd-recommend-to-use") + "\n"
@@ -471,31 +471,31 @@ namespace SSD_Scope_Commercial
                 }
                 else if ((status & 16) > 0)
                 {
-                    result = 16;
+                    result = (int)Security_Status.Security_Expired;
                 }
                 // Check if security feature of SSD is enabled (without security lock )
                 else if ((status & 2) > 0 && (status & 4) == 0)
                 {
                     if (!ATA_Disable_PW())
                     {
-                        result = 4;
+                        result = (int)Security_Status.Security_Locked;
                     }
                 }
                 else if ((status & 2) > 0 && (status & 4) > 0)
                 {
                     if (!ATA_Unlock())
                     {
-                        result = 4; // Avoid unlock failed but keep go disable password step
+                        result = (int)Security_Status.Security_Locked; // Avoid unlock failed but keep go disable password step
                     }
                     if (!ATA_Disable_PW())
                     {
-                        result = 4;
+                        result = (int)Security_Status.Security_Locked;
                     }
                 }
             }
             else
             {
-                result = 1;
+                result = (int)Security_Status.Security_Unsupported;
             }
 
             return result;
