@@ -30,7 +30,7 @@ namespace SSD_Scope_Commercial
                 panel_title.Controls.Add(label_title);
                 label_title.Text = "SSD Scope";
                 label_title.Location = new System.Drawing.Point(10, 0);
-                label_title.Font = new System.Drawing.Font("Calibri", (float)17 / DPIRatio, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+                label_title.Font = new System.Drawing.Font("Calibri", 17f / DPIRatio, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
                 label_title.ForeColor = Color.White;
                 label_title.BackColor = System.Drawing.Color.Transparent;
                 label_title.Visible = true;
@@ -66,15 +66,15 @@ namespace SSD_Scope_Commercial
                 panel_sep.Visible = true;
                 logClass.WriteLog___LOG("SetUI 02 panel_sep");
 
-                Button_DI.Font = new System.Drawing.Font("Microsoft Sans Serif", (float)12.75 / DPIRatio, System.Drawing.FontStyle.Bold);
-                Button_SI.Font = new System.Drawing.Font("Microsoft Sans Serif", (float)12.75 / DPIRatio, System.Drawing.FontStyle.Bold);
-                Button_PT.Font = new System.Drawing.Font("Microsoft Sans Serif", (float)12.75 / DPIRatio, System.Drawing.FontStyle.Bold);
-                Button_DS.Font = new System.Drawing.Font("Microsoft Sans Serif", (float)12.75 / DPIRatio, System.Drawing.FontStyle.Bold);
-                Button_SE.Font = new System.Drawing.Font("Microsoft Sans Serif", (float)12.75 / DPIRatio, System.Drawing.FontStyle.Bold);
-                Button_FU.Font = new System.Drawing.Font("Microsoft Sans Serif", (float)12.75 / DPIRatio, System.Drawing.FontStyle.Bold);
-                Button_Trim.Font = new System.Drawing.Font("Microsoft Sans Serif", (float)12.75 / DPIRatio, System.Drawing.FontStyle.Bold);
-                Button_Health.Font = new System.Drawing.Font("Microsoft Sans Serif", (float)12.75 / DPIRatio, System.Drawing.FontStyle.Bold);
-                Button_SC.Font = new System.Drawing.Font("Microsoft Sans Serif", (float)12.75 / DPIRatio, System.Drawing.FontStyle.Bold);
+                Button_DI.Font = new System.Drawing.Font("Microsoft Sans Serif", 12.75f / DPIRatio, System.Drawing.FontStyle.Bold);
+                Button_SI.Font = new System.Drawing.Font("Microsoft Sans Serif", 12.75f / DPIRatio, System.Drawing.FontStyle.Bold);
+                Button_PT.Font = new System.Drawing.Font("Microsoft Sans Serif", 12.75f / DPIRatio, System.Drawing.FontStyle.Bold);
+                Button_DS.Font = new System.Drawing.Font("Microsoft Sans Serif", 12.75f / DPIRatio, System.Drawing.FontStyle.Bold);
+                Button_SE.Font = new System.Drawing.Font("Microsoft Sans Serif", 12.75f / DPIRatio, System.Drawing.FontStyle.Bold);
+                Button_FU.Font = new System.Drawing.Font("Microsoft Sans Serif", 12.75f / DPIRatio, System.Drawing.FontStyle.Bold);
+                Button_Trim.Font = new System.Drawing.Font("Microsoft Sans Serif", 12.75f / DPIRatio, System.Drawing.FontStyle.Bold);
+                Button_Health.Font = new System.Drawing.Font("Microsoft Sans Serif", 12.75f / DPIRatio, System.Drawing.FontStyle.Bold);
+                Button_SC.Font = new System.Drawing.Font("Microsoft Sans Serif", 12.75f / DPIRatio, System.Drawing.FontStyle.Bold);
 
                 Button_DI.Location = new System.Drawing.Point(-1, 29);
                 Button_DI.ForeColor = System.Drawing.Color.White;
@@ -115,7 +115,7 @@ namespace SSD_Scope_Commercial
 
                 button_menu9.Size = new System.Drawing.Size(164, 35);
                 button_menu9.Location = new System.Drawing.Point(-1, Button_SC.Location.Y + Button_SC.Size.Height);
-                button_menu9.Image = (System.Drawing.Image)GUI.meau_10_button_35;
+                button_menu9.Image = GUI.meau_10_button_35;
                 button_menu9.Visible = true;
                 logClass.WriteLog___LOG("SetUI 03 button_menu9");
 
@@ -137,19 +137,19 @@ namespace SSD_Scope_Commercial
                 Tab_Health.BackgroundImage = GUI.tab_background_no_banner;
 
                 panel_banner.Size = new Size(556, 341);
-                panel_banner.Location = new System.Drawing.Point(Button_DI.Location.X + Button_DI.Size.Width, Button_DI.Location.Y + 1 - 1);
+                panel_banner.Location = new System.Drawing.Point(Button_DI.Location.X + Button_DI.Size.Width, Button_DI.Location.Y);
                 panel_banner.BackgroundImage = GUI.SSD_Scope_01_main_meau_no_banner_ori;
                 panel_banner.BorderStyle = BorderStyle.FixedSingle;
                 panel_banner.Controls.Add(tabControl1);
                 panel_banner.Controls.Add(Panel_SSD);
 
                 panel_Clone.Size = new Size(556, 341);
-                panel_Clone.Location = new System.Drawing.Point(Button_DI.Location.X + Button_DI.Size.Width, Button_DI.Location.Y + 1 - 1);
+                panel_Clone.Location = new System.Drawing.Point(Button_DI.Location.X + Button_DI.Size.Width, Button_DI.Location.Y);
 
                 Panel_Index.Size = new Size(556, 341);
                 Panel_Index.BackgroundImage = GUI.SSD_Scope_01_main_meau_banner_logo2;
                 Panel_Index.BorderStyle = BorderStyle.FixedSingle;
-                Panel_Index.Location = new System.Drawing.Point(Button_DI.Location.X + Button_DI.Size.Width, Button_DI.Location.Y + 1 - 1);
+                Panel_Index.Location = new System.Drawing.Point(Button_DI.Location.X + Button_DI.Size.Width, Button_DI.Location.Y);
 
                 Panel_SSD.Location = new Point(15, 10);
 
@@ -362,12 +362,12 @@ namespace SSD_Scope_Commercial
                     b = device_type.Substring(0, 11);
                     b2 = device_type.Substring(11, (device_type.Length - 12) + 1);
                     SSD_Label[i].Text = b + "\n" + b2;
-                    SSD_Label[i].Font = new System.Drawing.Font("Calibri", (float)8 / DPIRatio, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+                    SSD_Label[i].Font = new System.Drawing.Font("Calibri", 8f / DPIRatio, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
                 }
                 else
                 {
                     SSD_Label[i].Text = device_type;
-                    SSD_Label[i].Font = new System.Drawing.Font("Calibri", (float)9.75 / DPIRatio, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+                    SSD_Label[i].Font = new System.Drawing.Font("Calibri", 9.75f / DPIRatio, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
                 }
                 Panel_SSD.Controls.Add(SSD_Label[i]);
 
@@ -681,7 +681,7 @@ namespace SSD_Scope_Commercial
             LV_DI.Items.Add("10", Rm.GetString("trim-command-support"), 0);
             LV_DI.Items.Add("11", Rm.GetString("transfer-mode"), 0);
             LV_DI.Items.Add("12", Rm.GetString("serial-ata-capabilities"), 0);
-            LV_DI.Font = new Font("Calibri", (float)(10 / DPIRatio));
+            LV_DI.Font = new Font("Calibri", 10f / DPIRatio);
             parse_IDbuf(buf_id);
             tabControl1.SelectedIndex = COMMANDPAGE.PAGE_DISKINFO;
             global_var.Page = COMMANDPAGE.PAGE_DISKINFO;   // DI

@@ -14,17 +14,13 @@ namespace SSD_Scope_Commercial
     {
         private void parse_IDbuf(byte[] id)
         {
-            string test_disk = global_var.phy_disk;
-            LV_DI.Items["0"].SubItems.Add(test_disk);
+            LV_DI.Items["0"].SubItems.Add(global_var.phy_disk);
 
-            string sn = global_var.str_SN;
-            LV_DI.Items["1"].SubItems.Add(sn);
+            LV_DI.Items["1"].SubItems.Add(global_var.str_SN);
 
-            string FW = global_var.str_FW;
-            LV_DI.Items["2"].SubItems.Add(FW);
+            LV_DI.Items["2"].SubItems.Add(global_var.str_FW);
 
-            string model = global_var.str_model;
-            LV_DI.Items["3"].SubItems.Add(model);
+            LV_DI.Items["3"].SubItems.Add(global_var.str_model);
 
             string NCQ_Supported = "Not Supported";
             if (((id[153] & 0x01) == 0x01))

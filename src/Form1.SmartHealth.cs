@@ -20,7 +20,7 @@ namespace SSD_Scope_Commercial
             if (find_dev == false)
             {
                 NotFoundDevice();
-                goto quick;
+                return;
             }
 
             if (appWin != IntPtr.Zero)
@@ -303,8 +303,6 @@ namespace SSD_Scope_Commercial
 
             tabControl1.SelectedIndex = COMMANDPAGE.PAGE_SMARTINFO;
             global_var.Page = COMMANDPAGE.PAGE_SMARTINFO;
-
-        quick: return;
         }
 
         private long Convert_Temp(long C_Temperature)
@@ -318,7 +316,7 @@ namespace SSD_Scope_Commercial
             if (find_dev == false)
             {
                 NotFoundDevice();
-                goto quick;
+                return;
             }
 
             if (appWin != IntPtr.Zero)
@@ -388,8 +386,6 @@ namespace SSD_Scope_Commercial
 
             tabControl1.SelectedIndex = COMMANDPAGE.PAGE_SMARTNOTICE;
             global_var.Page = COMMANDPAGE.PAGE_SMARTNOTICE;
-
-        quick: return;
         }
     }
 }

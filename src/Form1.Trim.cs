@@ -21,7 +21,7 @@ namespace SSD_Scope_Commercial
             if (find_dev == false)
             {
                 NotFoundDevice();
-                goto quick;
+                return;
             }
 
             if (appWin != IntPtr.Zero)
@@ -80,8 +80,7 @@ namespace SSD_Scope_Commercial
             label_ScheduleTRIMResult.Location = new Point((checkBox_Schedule.Location.X - 3), (checkBox_Schedule.Location.Y + checkBox_Schedule.Height + 5));
             #endregion ForceTRIM
 
-            string os = "";
-            os = di.Get_OS_Version();
+            string os = di.Get_OS_Version();
             L_Version.Text = "OS version: " + os;
             L_Version.Location = new Point(10, 25);
             L_Version.Visible = true;
@@ -163,8 +162,6 @@ namespace SSD_Scope_Commercial
 
             tabControl1.SelectedIndex = COMMANDPAGE.PAGE_TRIM;
             global_var.Page = COMMANDPAGE.PAGE_TRIM;
-
-        quick: return;
         }
 
         private void displayForceTrimObject(bool isVisible)
@@ -310,7 +307,7 @@ namespace SSD_Scope_Commercial
 
                                 if (remainSectorLength >= 0xffff)
                                 {
-                                    arrayLBA[sectorOffset].LbaCount = (ushort)0xffff;
+                                    arrayLBA[sectorOffset].LbaCount = 0xffff;
                                     startLBA = startLBA + 0xffff;
                                     remainSectorLength = remainSectorLength - 0xffff;
                                 }

@@ -39,7 +39,7 @@ namespace SSD_Scope_Commercial
             }
             else if (tr.action == TRIMACTION.TRIMRESULT)
             {
-                double progress = ((double)(100 * tr.currentVolumeIndex)) / (double)tr.volumeCount;
+                double progress = 100d * tr.currentVolumeIndex / tr.volumeCount;
                 progressBar_TRIM.Value = (int)progress;
             }
             else if (tr.action == TRIMACTION.USERCANCEL)
@@ -284,7 +284,6 @@ namespace SSD_Scope_Commercial
             int ret = 0;
             String CTL = global_var.str_controller;
             String FW = global_var.str_FW;
-            String model = global_var.str_model;
             if (global_var.SE_Type == (int)Erase_Type.Standard)
             {
                 ret = se.Do_SE();
@@ -304,7 +303,7 @@ namespace SSD_Scope_Commercial
             else if (global_var.SE_Type == (int)Erase_Type.Full)
             {
                 command = 0xe3;
-                ret = se.Vendor_SE(command); ;
+                ret = se.Vendor_SE(command);
             }
             if (ret < 0)
             {
@@ -372,7 +371,6 @@ namespace SSD_Scope_Commercial
             Button_QE.BackgroundImage = GUI.button_CLICK;
             Button_QE.ForeColor = Color.Black;
             int ATA_SE_status = (int)Page_SE.Security_Status.Security_Frozen;
-            int SecurityStatus;
             String disk_path = global_var.phy_disk;
             byte[] ID = new byte[512];
             int SecurityWord;
@@ -418,7 +416,7 @@ namespace SSD_Scope_Commercial
                             ata.ReadID_SCSI(ide, ref ID);
                         }
                         ATA.ATAClass.CloseHandle(ide);
-                        SecurityWord = (int)(ID[256]);
+                        SecurityWord = ID[256];
                         ATA_SE_status = se.Check_Do_SE(SecurityWord);
                         count++;
                     }
@@ -852,7 +850,7 @@ namespace SSD_Scope_Commercial
             {
                 blockSize = 1;
             }
-            bool ismove = Scan(blockSize);
+            Scan(blockSize);
         }
 
         private void BGW_DS_ProgressChanged(object sender, ProgressChangedEventArgs e) // Send the progress to the progress bar
@@ -895,7 +893,7 @@ namespace SSD_Scope_Commercial
                 }
 
                 global_var.currentLBA = Math.Min(lba + sectors * blockSize, global_var.MaxLBA);
-                int progress = (int)((ulong)global_var.currentLBA * 100 / global_var.MaxLBA);
+                int progress = (int)(global_var.currentLBA * 100 / global_var.MaxLBA);
                 if (progress != percent)
                 {
                     percent = progress;

@@ -336,7 +336,6 @@ namespace SSD_Scope_Commercial
                 }
 
                 #region MinimizeOnStartup
-                object MinimizeOnStartupResult = null;
                 string  MinimizeOnStartup = string.Empty;
                 _WriteLog.WriteLog___LOG("Form1 11TT");
                 _WriteLog.WriteLog___LOG("Form1 11AAA");
@@ -372,7 +371,6 @@ namespace SSD_Scope_Commercial
                 #endregion MinimizeOnStartup
 
                 #region RunAtStartup
-                object RunAtStartupResult = null;
                 string RunAtStartup = string.Empty;
                 _WriteLog.WriteLog___LOG("Form1 13");
                 if (myKey.GetValue("RunAtStartup") == null)

@@ -13,7 +13,6 @@ namespace SSD_Scope_Commercial
             ManagementObjectCollection MOC = MOS.Get();
             foreach (ManagementObject MO in MOC)
             {
-                ver = "";
                 ver = MO["Caption"].ToString() + " ";//get MS version
                 if (MO["CSDVersion"] != null)
                 {

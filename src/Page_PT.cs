@@ -118,7 +118,7 @@ namespace SSD_Scope_Commercial
             Int32 ret = -100;
          
             System.Console.WriteLine("randomTesting Begin");
-            ret = Random(TESTROUND, size, out read, out write); ;
+            ret = Random(TESTROUND, size, out read, out write);
 
             if (ret != 0)
             {

@@ -49,7 +49,6 @@ namespace SSD_Scope_Commercial
         public int Vendor_SE(Byte feature)
         {
             String disk = global_var.phy_disk;
-            String ctrl = global_var.str_controller;
              
             
 
@@ -173,7 +172,7 @@ namespace SSD_Scope_Commercial
                 }
                 ATAClass.CloseHandle(hIntf);
 
-                secSecurityState = (int)identifyData[256];
+                secSecurityState = identifyData[256];
 
                 loop = Check_Do_SE(secSecurityState);
 
