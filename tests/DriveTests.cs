@@ -6,7 +6,7 @@ using Xunit;
 namespace SSD_Scope.Tests
 {
     /// <summary>
-    /// J2 drive list, J3 DRIVE, J4 S.M.A.R.T, J5 HEALTH, J6 Refresh
+    /// Drive list, DRIVE, S.M.A.R.T, HEALTH, Refresh
     /// </summary>
     public class DriveTests
     {

@@ -8,7 +8,7 @@ using Xunit;
 namespace SSD_Scope.Tests
 {
     /// <summary>
-    /// J12: PERFORMANCE, sequential and random QD32 read/write through the CDM stand-in, stop, no volume
+    /// PERFORMANCE, sequential and random QD32 read/write through the CDM stand-in, stop, no volume
     /// </summary>
     public class PerformanceTests
     {

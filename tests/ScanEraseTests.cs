@@ -7,7 +7,7 @@ using Xunit;
 namespace SSD_Scope.Tests
 {
     /// <summary>
-    /// J7: surface scan (quick, full, stop, pass/fail); J8: secure erase and vendor erase, boot-drive and frozen refusals
+    /// Surface scan (quick, full, stop, pass/fail); secure erase and vendor erase, boot-drive and frozen refusals
     /// </summary>
     public class ScanEraseTests
     {

@@ -9,7 +9,7 @@ using Xunit;
 namespace SSD_Scope.Tests
 {
     /// <summary>
-    /// J1: the EULA until it is agreed, then the main window
+    /// The EULA until it is agreed, then the main window
     /// </summary>
     public class StartTests
     {

@@ -12,7 +12,7 @@ using Xunit;
 namespace SSD_Scope.Tests
 {
     /// <summary>
-    /// J9-J11: TRIM page (OS, TRIM on/off), manual optimization (Start, Stop, NTFS only), scheduled optimization
+    /// TRIM page (OS, TRIM on/off), manual optimization (Start, Stop, NTFS only), scheduled optimization
     /// </summary>
     public class TrimTests
     {

@@ -11,7 +11,7 @@ using Xunit;
 namespace SSD_Scope.Tests
 {
     /// <summary>
-    /// J13: UPDATE, firmware check and download through the web-server stand-in; J14: new-version check and About
+    /// UPDATE, firmware check and download through the web-server stand-in; new-version check and About
     /// </summary>
     public class UpdateTests : IDisposable
     {

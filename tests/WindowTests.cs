@@ -9,7 +9,7 @@ using Xunit;
 namespace SSD_Scope.Tests
 {
     /// <summary>
-    /// J15-J18: title bar, tray, second copy, System Clone
+    /// Title bar, tray, second copy, System Clone
     /// </summary>
     public class WindowTests
     {
